@@ -9,6 +9,7 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using AEMobile.Android.GameFramework.XNA.Graphics;
 using AngryChef.Screens;
+using AngryChef.Helpers;
 using AEMobile.Android.GameFramework.XNA.UI;
 using AEMobile.Android.GameFramework.XNA.AEHighScore;
 using System.Globalization;

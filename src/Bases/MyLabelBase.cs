@@ -20,7 +20,7 @@ namespace AngryChef.Bases
         {
             
         }
-        public MyLabelBase(Texture2D _background,float _scale,float _opacity,bool _visible,bool isCenterOrigin):this()
+        public MyLabelBase(Texture2D _background,float _scale,float _opacity,bool _visible,bool isCenterOrigin = false):this()
         {
             Background = _background;
             Scale = _scale;

@@ -13,6 +13,7 @@ using Microsoft.Xna.Framework.Graphics;
 using AEMobile.Android.GameFramework.XNA.Graphics;
 using AngryChef.Screens;
 using AngryChef.Effects;
+using AngryChef.Helpers;
 
 namespace AngryChef.Bases
 {

@@ -252,12 +252,12 @@ namespace AngryChef.Helpers
 
         public static void PlaySpiderAttack()
         {
-            AudioManager.Current.PlaySoundEffect("SPIDER_ATTACK");
+            AudioManager.Current.PlaySoundEffect("SPIDER_ATTACH");
         }
 
         public static void StopSpiderAttack()
         {
-            AudioManager.Current.StopSoundEffect("SPIDER_ATTACK");
+            AudioManager.Current.StopSoundEffect("SPIDER_ATTACH");
         }
 
         public static void PlaySpiderDeath()

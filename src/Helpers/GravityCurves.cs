@@ -33,7 +33,7 @@ namespace AngryChef.Helpers
         /// <param name="position"></param>
         /// <param name="isFitIndexPosition"></param>
         /// <returns></returns>
-        public Vector2 GravityMove(TimeSpan elapsedTime, Vector2 position, bool isFitIndexPosition)
+        public Vector2 GravityMove(TimeSpan elapsedTime, Vector2 position, bool isFitIndexPosition = false)
         {
             // Vector2s needs at least two points; Index points at the current target and Index-1
             // at the segment start.

@@ -25,7 +25,7 @@ namespace AngryChef.Helpers
         /// <param name="deltaScale"></param>
         /// <param name="rotation"></param>
         /// <returns></returns>
-        public bool ResetScaleEffect(Element useSprite, float scale, float deltaScale, float rotation)
+        public bool ResetScaleEffect(Element useSprite, float scale, float deltaScale, float rotation = 0)
         {
             //直接重製掉旋轉及其大小
             if (deltaScale == 0)
@@ -68,7 +68,7 @@ namespace AngryChef.Helpers
         /// <param name="maxScale"></param>
         /// <param name="deltaScale"></param>
         /// <param name="deltaRotation"></param>
-        public void PlayScaleEffect(Element useSprite, float minScale, float maxScale, float deltaScale, float deltaRotation)
+        public void PlayScaleEffect(Element useSprite, float minScale, float maxScale, float deltaScale, float deltaRotation = 0)
         {
             if (deltaRotation != 0)
             {

@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using AEMobile.Android.GameFramework;
 using AngryChef.Common;
-using AngryChef.Extensions;
 
 namespace AngryChef.Helpers
 {

@@ -104,7 +104,7 @@ namespace AngryChef.Screens {
 				Label[] lbs_version = new Label[HelpCount];
 				for (int i = 0; i < lbs_version.Length; i++) {
 					lbs_version [i] = new Label ();
-					lbs_version [i].Font = Get<SpriteFont> ("Shared", "main");
+					lbs_version [i].Font = Get<SpriteFont> ("Shared", "f_main");
 					lbs_version [i].Text =  string.Format("Version: {0}", EnvironmentInformation.AppVersion);
 					lbs_version [i].Color = Color.Black;
 					lbs_version [i].Position = new Vector2 (250, 765);

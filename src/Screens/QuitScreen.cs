@@ -3,9 +3,9 @@ using Android.OS;
 using Android.Content.PM;
 using System;
 using System.Collections.Generic;
-using MelraRel.Android.GameFramework;
-using MelraRel.Android.GameFramework.UI;
-using MelraRel.Android.GameFramework.UI.Control;
+using AEMobile.Android.GameFramework;
+using AEMobile.Android.GameFramework.UI;
+using AEMobile.Android.GameFramework.UI.Control;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
@@ -13,8 +13,8 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using AngryChef.Helpers;
 using AngryChef.Bases;
-using MelraRel.Android.GameFramework.XNA.Graphics;
-using MelraRel.Android.GameFramework.XNA.Effects;
+using AEMobile.Android.GameFramework.XNA.Graphics;
+using AEMobile.Android.GameFramework.XNA.Effects;
 
 
 namespace AngryChef.Screens

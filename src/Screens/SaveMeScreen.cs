@@ -5,15 +5,15 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using MelraRel.Android.GameFramework;
-using MelraRel.Android.GameFramework.UI;
-using MelraRel.Android.GameFramework.UI.Control;
-using MelraRel.Android.GameFramework.XNA.Graphics;
+using AEMobile.Android.GameFramework;
+using AEMobile.Android.GameFramework.UI;
+using AEMobile.Android.GameFramework.UI.Control;
+using AEMobile.Android.GameFramework.XNA.Graphics;
 using AngryChef.Helpers;
 using AngryChef.Bases;
 using AngryChef.Enums;
-using MelraRel.Android.GameFramework.XNA.Effects;
-using MelraRel.Android.GameFramework.XNA.GameServiceModels;
+using AEMobile.Android.GameFramework.XNA.Effects;
+using AEMobile.Android.GameFramework.XNA.GameServiceModels;
 
 namespace AngryChef.Screens
 {

@@ -1,4 +1,5 @@
 using System;
+using AEMobile.Android.GameFramework;
 using AEMobile.Android.GameFramework.Sprite;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;

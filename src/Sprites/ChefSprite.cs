@@ -1077,7 +1077,7 @@ namespace AngryChef.Sprites
         /// <summary>
         /// 初始化護盾
         /// </summary>
-        public void InitializeShield(string shield, string shield_break, string revive_shield_break)
+        public void InitializeShield(string shield, string shield_break = null, string revive_shield_break = null)
         {
             // A null or empty name keeps the existing sprite or particle list, so callers can
             // rebuild just one part.

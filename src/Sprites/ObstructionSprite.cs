@@ -15,7 +15,6 @@ using AngryChef.Effects;
 using AngryChef.Enums;
 using AngryChef.Helpers;
 using AngryChef.Sprites;
-using AngryChef.Types;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;

@@ -1,0 +1,147 @@
+// Stands in for the maker's game framework (AEMobile.Android.GameFramework.UI.Layer): a container
+// of elements, drawn in ZIndex order and placed by the layer's Position, Origin, Scale and Rotation.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.Xna.Framework;
+using AEMobile.Android.GameFramework.XNA.Graphics;
+
+namespace AEMobile.Android.GameFramework.UI
+{
+    public class Layer : Element
+    {
+        readonly List<Element> children = new List<Element>();
+
+        public int Width { get; set; } = 480;
+        public int Height { get; set; } = 800;
+
+        /// <summary>
+        /// When true the layer's Position is not added to its children's, so they keep absolute
+        /// positions; Scale and Rotation still act about the layer's Origin.
+        /// </summary>
+        public bool isNotHandlePositionForChild { get; set; }
+
+        public void AddChild(Element child)
+        {
+            if (child.Parent != null)
+            {
+                child.Parent.children.Remove(child);
+            }
+            child.Parent = this;
+            children.Add(child);
+            child.EnsureLoaded();
+        }
+
+        public void RemoveChild(Element child)
+        {
+            if (children.Remove(child))
+            {
+                child.Parent = null;
+                child.UnloadContent();
+            }
+        }
+
+        public void Clear()
+        {
+            Element[] removed = children.ToArray();
+            children.Clear();
+            foreach (Element child in removed)
+            {
+                child.Parent = null;
+                child.UnloadContent();
+            }
+        }
+
+        public override void UnloadContent()
+        {
+            foreach (Element child in children.ToArray())
+            {
+                child.UnloadContent();
+            }
+        }
+
+        public override void Update(TimeSpan elapsedTime, TimeSpan totalTime)
+        {
+            foreach (Element child in children.ToArray())
+            {
+                // A child removed earlier in this pass is not updated any more.
+                if (child.Parent == this)
+                {
+                    child.Update(elapsedTime, totalTime);
+                }
+            }
+        }
+
+        public override void Draw(AESpriteBatch spriteBatch, TimeSpan elapsedTime, TimeSpan totalTime)
+        {
+            foreach (Element child in DrawOrder())
+            {
+                if (child.Visible)
+                {
+                    child.Draw(spriteBatch, elapsedTime, totalTime);
+                }
+            }
+        }
+
+        internal override Vector2 LocalSize()
+        {
+            return new Vector2(Width, Height);
+        }
+
+        /// <summary>
+        /// Children by ZIndex, ties in the order they were added (the last one on top).
+        /// </summary>
+        internal Element[] DrawOrder()
+        {
+            return children.OrderBy(c => c.ZIndex).ToArray();
+        }
+
+        /// <summary>
+        /// The topmost visible, enabled element under the point that takes touches.
+        /// </summary>
+        internal Element FindTouchTarget(Vector2 screenPoint)
+        {
+            Element[] ordered = DrawOrder();
+            for (int i = ordered.Length - 1; i >= 0; i--)
+            {
+                Element child = ordered[i];
+                if (!child.Visible || !child.Enabled)
+                {
+                    continue;
+                }
+                Layer layer = child as Layer;
+                if (layer != null)
+                {
+                    Element found = layer.FindTouchTarget(screenPoint);
+                    if (found != null)
+                    {
+                        return found;
+                    }
+                }
+                else if (child.IsTouchTarget && child.Contains(screenPoint))
+                {
+                    return child;
+                }
+            }
+            return null;
+        }
+
+        internal Xform ChildTransform()
+        {
+            Xform parent = ParentTransform();
+            Vector2 pivot = isNotHandlePositionForChild ? Origin : Position;
+            Vector2 own = pivot - Xform.Rotate(Origin * Scale, Rotation);
+            return new Xform
+            {
+                Offset = parent.Apply(own),
+                Scale = parent.Scale * Scale,
+                Rotation = parent.Rotation + Rotation,
+            };
+        }
+
+        internal float ChildOpacity()
+        {
+            return Opacity * ParentOpacity() * (OwnerScreen != null ? OwnerScreen.Opacity : 1f);
+        }
+    }
+}
