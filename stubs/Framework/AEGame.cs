@@ -4,6 +4,7 @@
 // OnDeactivated first, as Android pauses an activity before it finishes. The back buffer is
 // 480x800 portrait, always in a window on the desktop.
 using System;
+using System.Reflection;
 using Microsoft.Xna.Framework;
 using AEMobile.Android.GameFramework.UI;
 using AEMobile.Android.GameFramework.XNA;
@@ -17,6 +18,12 @@ namespace AEMobile.Android.GameFramework
         public AEGame()
         {
             Current = this;
+            AssetStore.Clear();
+            // The game starts active, as Android resumes the activity only once the game runs:
+            // the platform's own activation while it sets up, before any screen exists, is not
+            // passed on.
+            var platform = typeof(Game).GetField("Platform", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this);
+            platform.GetType().BaseType.GetField("_isActive", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(platform, true);
             Graphics = new GraphicsDeviceManager(this);
             Screens = new ScreenManager(this);
             BackgroundContent = new BackgroundContentManager();

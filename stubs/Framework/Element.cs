@@ -234,6 +234,14 @@ namespace AEMobile.Android.GameFramework
             return default(T);
         }
 
+        /// <summary>
+        /// A new game starts with an empty store: the assets of an earlier one went with its device.
+        /// </summary>
+        public static void Clear()
+        {
+            groups.Clear();
+        }
+
         public static void UnLoad(string group)
         {
             Group g;

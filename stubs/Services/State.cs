@@ -15,7 +15,7 @@ namespace AEMobile.Android.GameFramework
 {
     public class StateManager
     {
-        static string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "AngryChef");
+        static string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "AngryChef");
         static StateManager shared;
 
         public static string Folder
