@@ -112,6 +112,10 @@ namespace AEMobile.Android.GameFramework.UI
                 Layer layer = child as Layer;
                 if (layer != null)
                 {
+                    if (layer.IsOffScreen())
+                    {
+                        continue;
+                    }
                     Element found = layer.FindTouchTarget(screenPoint);
                     if (found != null)
                     {
@@ -124,6 +128,22 @@ namespace AEMobile.Android.GameFramework.UI
                 }
             }
             return null;
+        }
+
+        /// <summary>
+        /// True when the layer's box lies wholly outside the 480x800 screen (a help page waiting
+        /// beside the one shown): what it holds is not on screen and takes no touches, even where
+        /// a child's click bounds reach back onto the screen.
+        /// </summary>
+        bool IsOffScreen()
+        {
+            if (isNotHandlePositionForChild)
+            {
+                return false;
+            }
+            Xform x = ChildTransform();
+            Vector2 a = x.Apply(Vector2.Zero), b = x.Apply(new Vector2(Width, Height));
+            return Math.Max(a.X, b.X) <= 0 || Math.Min(a.X, b.X) >= 480 || Math.Max(a.Y, b.Y) <= 0 || Math.Min(a.Y, b.Y) >= 800;
         }
 
         internal Xform ChildTransform()
