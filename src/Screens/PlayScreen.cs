@@ -674,7 +674,12 @@ namespace AngryChef.Screens
 						AngryChefGame.GameVariable.CurrentState = AngryChefGame.GameVariable.LatestState;
 						break;
 					case GameState.SaveMe:
-                        AngryChefGame.GameVariable.SaveMe = true;//彈出選單
+                        // Only while no popup covers the screen, so the popup opened above in
+                        // this update is not opened again when it closes.
+                        if (this.IsActive)
+                        {
+                            AngryChefGame.GameVariable.SaveMe = true;//彈出選單
+                        }
 						break;
 					case GameState.Revive:
                         // Revive setup runs only once: after ChangeState the chef is in the Revive

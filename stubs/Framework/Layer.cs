@@ -16,8 +16,9 @@ namespace AEMobile.Android.GameFramework.UI
         public int Height { get; set; } = 800;
 
         /// <summary>
-        /// When true the layer's Position is not added to its children's, so they keep absolute
-        /// positions; Scale and Rotation still act about the layer's Origin.
+        /// Kept for the game's calls. Children are placed as by any layer: the layer's Origin
+        /// sits at its Position (the game's layers that set this have Position equal to Origin,
+        /// or the shield layer, whose children at Y 802 land at 750 with its Origin at Y 52).
         /// </summary>
         public bool isNotHandlePositionForChild { get; set; }
 
@@ -149,8 +150,7 @@ namespace AEMobile.Android.GameFramework.UI
         internal Xform ChildTransform()
         {
             Xform parent = ParentTransform();
-            Vector2 pivot = isNotHandlePositionForChild ? Origin : Position;
-            Vector2 own = pivot - Xform.Rotate(Origin * Scale, Rotation);
+            Vector2 own = Position - Xform.Rotate(Origin * Scale, Rotation);
             return new Xform
             {
                 Offset = parent.Apply(own),
