@@ -81,9 +81,15 @@ namespace AEMobile.Android.GameFramework
             base.Initialize();
         }
 
+        /// <summary>
+        /// The screens stand still while the game is inactive, as Android stops a paused activity.
+        /// </summary>
         protected override void Update(GameTime gameTime)
         {
-            Screens.Update(gameTime);
+            if (IsActive)
+            {
+                Screens.Update(gameTime);
+            }
             base.Update(gameTime);
         }
 
