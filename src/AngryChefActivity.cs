@@ -16,8 +16,8 @@ namespace AngryChef
         public const int AdHeight = 50;
 
         /// <summary>
-        /// True when the activity comes back after a pause, so the game reloads and restores the
-        /// saved round; AngryChefGame clears it once its content is loaded.
+        /// Set when the host pauses the activity (the player leaves the game). A game made after a
+        /// pause restores the saved round; AngryChefGame clears it once its content is loaded.
         /// </summary>
         public bool isPaused;
 
@@ -57,6 +57,9 @@ namespace AngryChef
             showBg();
 
             var game = new AngryChefGame();
+            // Android pauses the activity when the player leaves the game; here, when its window
+            // loses focus.
+            game.Deactivated += (sender, e) => isPaused = true;
             game.Run();
         }
 
