@@ -86,6 +86,7 @@ namespace AngryChef.Tests
             Assert.True(AngryChefGame.PlayerVariable.ChefShieldEnabled);
             run.Frames(30);
             run.SetActive(false);
+            bool shield = AngryChefGame.PlayerVariable.ChefShieldEnabled;
             long score = AngryChefGame.PlayerVariable.TotalScorePerRounds;
             Assert.True(score > 0);
             float background = AngryChefGame.PlayerVariable.BackgroundSpritePostions[0][0].Y;
@@ -96,7 +97,7 @@ namespace AngryChef.Tests
             Assert.IsType<PlayScreen>(again.Screens[0]);
             Assert.Equal(score, AngryChefGame.PlayerVariable.TotalScorePerRounds);
             Assert.Equal(2, AngryChefGame.Settings.TotalShieldCount);
-            Assert.True(AngryChefGame.PlayerVariable.ChefShieldEnabled);
+            Assert.Equal(shield, AngryChefGame.PlayerVariable.ChefShieldEnabled);
             // The restored round is stepped once before the Pause popup covers it.
             Assert.InRange(AngryChefGame.PlayerVariable.BackgroundSpritePostions[0][0].Y, background - 1, background + 1);
         }

@@ -7,6 +7,9 @@ namespace AngryChef.Tests
 {
     public class StartTests
     {
+        // Kept, as GameRun keeps its games: a finalised game deletes its GL context and window.
+        static AngryChefGame started;
+
         [Fact]
         public void HostStartShowsSplashFirst()
         {
@@ -33,6 +36,7 @@ namespace AngryChef.Tests
                 timer.Dispose(done);
                 done.WaitOne();
             }
+            started = AngryChefGame.Instance;
             Assert.IsType<SplashScreen>(first);
         }
     }

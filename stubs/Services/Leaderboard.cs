@@ -13,8 +13,7 @@ namespace AEMobile.Android.GameFramework
 {
     public enum Order
     {
-        HighToLow,
-        LowToHigh
+        HighToLow
     }
 
     public enum ScoreFormat
@@ -126,7 +125,7 @@ namespace AEMobile.Android.GameFramework.XNA.AEHighScore
         internal List<GameData> Sorted(GameMode mode)
         {
             var records = Records.Where(r => r.Mode != null && r.Mode.ModeName == mode.ModeName);
-            return (mode.Order == Order.HighToLow ? records.OrderByDescending(r => r.Score) : records.OrderBy(r => r.Score)).ToList();
+            return records.OrderByDescending(r => r.Score).ToList();
         }
 
         public string GetLatestNickname()
