@@ -80,8 +80,7 @@ namespace AngryChef.Screens
                 {
                     Background = contentManager.Load<Texture2D>(Resources.T_SAVE_BTN_GETMORE),
                     BackgroundOn = contentManager.Load<Texture2D>(Resources.T_SAVE_BTN_GETMORE_ON),
-                    Position = new Vector2(245, y),
-                    Name = productName
+                    Position = new Vector2(245, y)
                 };
                 btn_buy.Released += new EventHandler<TouchEventArgs>((sender, e) => Purchase(productName));
                 AddChild(btn_buy);

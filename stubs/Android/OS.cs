@@ -1,7 +1,6 @@
 // Stands in for Android.OS: Bundle (the saved state handed to OnCreate) and Vibrator. A
-// vibration is printed and its length recorded in Vibrator.Vibrations.
+// vibration is printed.
 using System;
-using System.Collections.Generic;
 
 namespace Android.OS
 {
@@ -11,11 +10,8 @@ namespace Android.OS
 
     public class Vibrator : Java.Lang.Object
     {
-        public static List<long> Vibrations { get; } = new List<long>();
-
         public void Vibrate(long milliseconds)
         {
-            Vibrations.Add(milliseconds);
             Console.WriteLine("[Android] Vibrate " + milliseconds + " ms");
         }
     }

@@ -138,10 +138,6 @@ namespace AEMobile.Android.GameFramework.UI
         /// </summary>
         bool IsOffScreen()
         {
-            if (isNotHandlePositionForChild)
-            {
-                return false;
-            }
             Xform x = ChildTransform();
             Vector2 a = x.Apply(Vector2.Zero), b = x.Apply(new Vector2(Width, Height));
             return Math.Max(a.X, b.X) <= 0 || Math.Min(a.X, b.X) >= 480 || Math.Max(a.Y, b.Y) <= 0 || Math.Min(a.Y, b.Y) >= 800;
