@@ -6,9 +6,15 @@ using AEMobile.Android.GameFramework.UI;
 using AEMobile.Android.GameFramework.UI.Control;
 using AEMobile.Android.GameFramework.XNA.AEHighScore;
 using AEMobile.Android.GameFramework.XNA.UI;
+using AngryChef.Bases;
+using AngryChef.Common;
+using AngryChef.Effects;
 using AngryChef.Enums;
+using AngryChef.Helpers;
 using AngryChef.Screens;
 using AngryChef.Sprites;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Xunit;
 
 namespace AngryChef.Tests
@@ -140,6 +146,11 @@ namespace AngryChef.Tests
             var pv = AngryChefGame.PlayerVariable;
             var obstacles = Field<ObstructionSprite[]>(Play(run), "ObstructionSprite");
             Assert.Contains(obstacles, o => o != null && o.Visible);
+            // A spider from the left crosses toward the right once it has dropped in.
+            var spider = obstacles.First(o => o != null);
+            spider.SetProperty(ObstructionCategory.Spider, true, new Vector2(70, 100));
+            run.Frames(1);
+            Assert.True(spider.Position.X > 70);
             pv.TotalScorePerRounds = 1000;
             run.Frames(1);
             Assert.Equal(1, pv.DifficultLevel);
@@ -194,6 +205,35 @@ namespace AngryChef.Tests
         }
 
         [Fact]
+        public void BossArmKeepsItsGearOnAndWaitsAtTheTopOnEachEntry()
+        {
+            var run = IntoRound();
+            var play = Play(run);
+            AngryChefGame.PlayerVariable.KillObstacleCount = 15;
+            run.Until(() => Field<BossArmSprite>(play, "BossArmSprite") != null, 600);
+            var arm = Field<BossArmSprite>(play, "BossArmSprite");
+            bool left = Field<bool>(arm, "IsLeftSide");
+            var offset = left ? Config.LeftGearSpriteOffsetPos : Config.RightGearSpriteOffsetPos;
+            var top = left ? Config.LeftForelimbTopPos : Config.RightForelimbTopPos;
+            BossArmState State() => Field<BossArmState>(arm, "BossArmState");
+            MyUserSpriteBase Gear() => Field<MyUserSpriteBase>(arm, "armGearSprite");
+            for (int attack = 0; attack < 2; attack++)
+            {
+                run.Frames(3);
+                Assert.Equal(arm.Position + offset, Gear().Position);
+                run.Until(() => arm.Position == top, 200);
+                run.Frames(10);
+                Assert.NotEqual(BossArmState.ToDown, State());
+                run.Until(() => State() == BossArmState.ToUp, 300);
+                run.Until(() => State() != BossArmState.ToUp, 100);
+                run.Frames(3);
+                Assert.Equal(arm.Position + offset, Gear().Position);
+                // The same arm comes again, as after the chef's death.
+                arm.SetProperty(false);
+            }
+        }
+
+        [Fact]
         public void BossComesAfterTwoArmsAndBeatenGivesShields()
         {
             var run = IntoRound();
@@ -204,7 +244,12 @@ namespace AngryChef.Tests
             run.Until(() => Field<BossSprite>(play, "BossSprite") != null, 600);
             Assert.Equal(0, pv.KillBossArmCount);
             // The boss's flight ends with it hidden; the round then counts it beaten.
-            Field<BossSprite>(play, "BossSprite").Visible = false;
+            var boss = Field<BossSprite>(play, "BossSprite");
+            // The chef's death sends the boss up, out of its attack.
+            boss.ChangeBossState(BossState.ToUpAsChefDeath);
+            run.Frames(1);
+            Assert.Equal(BossState.ToUpAsChefDeath, pv.BossCurrentState);
+            boss.Visible = false;
             run.Frames(1);
             Assert.Equal(1, pv.BossKillCount);
             Assert.Null(Field<BossSprite>(play, "BossSprite"));
@@ -241,6 +286,25 @@ namespace AngryChef.Tests
             Assert.Equal(0, AngryChefGame.Settings.TotalShieldCount);
             run.Back();
             run.UntilTop<PlayScreen>(30);
+        }
+
+        [Fact]
+        public void SheetFramesBurstsAndCurvesKeepTheirRules()
+        {
+            var run = IntoRound();
+            var texture = new Texture2D(run.Game.GraphicsDevice, 4, 4);
+            // After the last cell of a row comes the first of the next.
+            var sprite = new MyUserSpriteBase(texture, new Point(2, 2)) { CurrentFrame = new Point(0, 1) };
+            sprite.TryRepeatCurrentFrame(new Point(1, 0), 1);
+            Assert.Equal(new Point(1, 0), sprite.CurrentFrame);
+            // A burst added after the last one died out is shown.
+            var particles = new ParticleSystem(texture, 1, run.Game.el.DefaultEffectList[7]);
+            Assert.False(particles.Update(System.TimeSpan.FromSeconds(0.1)));
+            particles.AddParticles(Vector2.Zero);
+            Assert.True(particles.Update(System.TimeSpan.FromSeconds(0.01)));
+            // A level segment takes one step.
+            var curve = new GravityCurves { Vector2s = { new Vector2(0, 100), new Vector2(50, 100) } };
+            Assert.Equal(new Vector2(50, 101), curve.GravityMove(System.TimeSpan.Zero, new Vector2(0, 100)));
         }
 
         [Fact]

@@ -47,6 +47,7 @@ namespace AngryChef.Bases
                 AngryChefGame.Settings.IsMusicOpen = false;
                 AudioManager.Current.IsPlayMusic = false;
                 this.Background = this.SettingScreen.settingTexture["btn_music_off"];
+                this.BackgroundOn = null;
             }
             else
             {

@@ -39,8 +39,8 @@ namespace AngryChef.Bases
             // Submits the score for the first game mode; the list is only popped up in
             // TurnToScreen once the submit reports back, so it opens after the score is in.
             Leaderboard.Current.SubmitScore((GameScreen.Context as AEGame).GameModes[0].ModeName, ScoreValue,TurnToScreen );
-            // A new content manager is made on each press to load the mode font.
-            var manager = new Microsoft.Xna.Framework.Content.ContentManager(AngryChefGame.Instance.Services, "Content");
+            // The mode font comes from the game's content manager, which loads it once.
+            var manager = AngryChefGame.Instance.Content;
             highScreen = new HighScoreScreen()
             {
                 HSModeFont = manager.Load<SpriteFont>("Fonts\\mode"),
@@ -70,7 +70,7 @@ namespace AngryChef.Bases
         /// </summary>
         public  void btn_highscore_Menu_Released (object sender, AEMobile.Android.GameFramework.TouchEventArgs e)
         {
-            var manager = new Microsoft.Xna.Framework.Content.ContentManager(AngryChefGame.Instance.Services, "Content");
+            var manager = AngryChefGame.Instance.Content;
             highScreen = new HighScoreScreen()
             {
                 HSModeFont = manager.Load<SpriteFont>("Fonts\\mode"),
@@ -104,13 +104,13 @@ namespace AngryChef.Bases
 
         public void highScreen_BackKeyPressed(object sender, CancelEventArgs e)
         {
-            // Unsubscribes first so a second back press on this list does not run this again.
-            highScreen.BackKeyPressed-=highScreen_BackKeyPressed;
             AudioHelper.PlayBtnClickSound();
 
-            // A handler earlier in the chain can cancel the back press to keep the list open.
+            // A handler earlier in the chain can cancel the back press to keep the list open;
+            // this handler then stays for the next back press.
             if (!e.Cancel)
             {
+                highScreen.BackKeyPressed-=highScreen_BackKeyPressed;
                 if(GameScreen is MenuScreen)
                 {
                     (GameScreen as MenuScreen).IsHideAD=true;

@@ -199,9 +199,8 @@ namespace AngryChef.Bases
             {
                 if (point.X == SheetSize.X - 1 && point.Y < SheetSize.Y - 1)
                 {
-                    // The next frame is found by stepping X by one, except that the last column
-                    // moves to X+1 on row 0.
-                    compareFrame = new Point (point.X + 1, 0);
+                    // From the last column the next frame is the first cell of the next row.
+                    compareFrame = new Point (0, point.Y + 1);
                 }
                 else
                 {

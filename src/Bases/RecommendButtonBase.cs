@@ -38,6 +38,12 @@ namespace AngryChef.Bases
             this.Background=recommend.IconTexture;
         }
 
+        public override void UnloadContent ()
+        {
+            RecommendGameManager.Current.Refreshed -= Recommend_Refreshed;
+            base.UnloadContent();
+        }
+
         void RecommendButtonBase_Released (object sender, AEMobile.Android.GameFramework.TouchEventArgs e)
         {
             // Recommend is null until one has loaded, so the fallback opens a fixed store page

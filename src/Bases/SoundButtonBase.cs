@@ -44,6 +44,7 @@ namespace AngryChef.Bases
                 AngryChefGame.Settings.IsSoundEffectOpen = false;
                 AudioManager.Current.IsPlaySounds = false;
                 this.Background = this.SettingScreen.settingTexture["btn_sound_off"];
+                this.BackgroundOn = null;
             }
             else
             {

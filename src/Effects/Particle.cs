@@ -340,21 +340,21 @@ namespace AngryChef.Effects
         {
             // Maps rounded data values such as 3.14 to the exact MathHelper constants. Any other
             // value passes through unchanged.
-            if (angle == -6.28)
+            if (angle == -6.28f)
                 return -MathHelper.TwoPi;
-            else if (angle == -3.14)
+            else if (angle == -3.14f)
                 return -MathHelper.Pi;
-            else if (angle == -1.57)
+            else if (angle == -1.57f)
                 return -MathHelper.PiOver2;
-            else if (angle == -0.785)
+            else if (angle == -0.785f)
                 return -MathHelper.PiOver4;
-            else if (angle == 0.785)
+            else if (angle == 0.785f)
                 return MathHelper.PiOver4;
-            else if (angle == 1.57)
+            else if (angle == 1.57f)
                 return MathHelper.PiOver2;
-            else if (angle == 3.14)
+            else if (angle == 3.14f)
                 return MathHelper.Pi;
-            else if (angle == 6.28)
+            else if (angle == 6.28f)
                 return MathHelper.TwoPi;
             else
                 return angle;

@@ -54,6 +54,7 @@ namespace AngryChef.Effects
 
         public void AddParticles(Vector2 position)
         {
+            IsActive = true;
             // Random.Next treats the upper bound as exclusive, so maxNumParticles itself is never
             // drawn unless min equals max.
             int numParticles = RandomManager.Current.Next(EffectData.minNumParticles, EffectData.maxNumParticles);

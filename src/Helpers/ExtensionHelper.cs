@@ -181,7 +181,7 @@ namespace AngryChef.Helpers {
         public static Boolean ContainsAboveScreen(this UserSprite us) {
             // No check on the upper edge, so a sprite any distance above the top still counts;
             // only its bottom and side limits are tested.
-            return (us.Position.Y < 800 + us.FrameSize.Y / 2) && (us.Position.X > -us.FrameSize.X / 2) && (us.Position.X < 480 + us.FrameSize.X);
+            return (us.Position.Y < 800 + us.FrameSize.Y / 2) && (us.Position.X > -us.FrameSize.X / 2) && (us.Position.X < 480 + us.FrameSize.X / 2);
         }
 
         /// <summary>
@@ -190,7 +190,7 @@ namespace AngryChef.Helpers {
         /// <param name="us"></param>
         /// <returns></returns>
         public static Boolean ContainsXScreen(this UserSprite us) {
-            return (us.Position.X > -us.FrameSize.X / 2) && (us.Position.X < 480 + us.FrameSize.X);
+            return (us.Position.X > -us.FrameSize.X / 2) && (us.Position.X < 480 + us.FrameSize.X / 2);
         }
 
         /// <summary>

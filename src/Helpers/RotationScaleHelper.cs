@@ -39,14 +39,14 @@ namespace AngryChef.Helpers
 
             if (useSprite.Scale < scale)
             {
-                useSprite.Scale += deltaScale;
+                useSprite.Scale = Math.Min(useSprite.Scale + deltaScale, scale);
                 
             }
             //大於預設大小則減去一個deltaScale
             else if (useSprite.Scale > scale)
             {
                 
-                useSprite.Scale -= deltaScale;
+                useSprite.Scale = Math.Max(useSprite.Scale - deltaScale, scale);
             }
             else
             {

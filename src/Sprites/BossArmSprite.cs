@@ -89,6 +89,8 @@ namespace AngryChef.Sprites
             if (IsLeftSide)
             {
                 BossArmState = Enums.BossArmState.ToRight;
+                this.MirrorEffect = SpriteEffects.None;
+                this.handSprite.MirrorEffect = SpriteEffects.None;
                 this.Origin = new Vector2(54, 90);
                 this.Position = Config.LeftForelimbStartPos;
                 this.armGearSprite.Position = this.Position + Config.LeftGearSpriteOffsetPos;
@@ -506,6 +508,7 @@ namespace AngryChef.Sprites
                                             new Point(0, 0),
                                             };
                                             BossArmState = Enums.BossArmState.ToUp;
+                                            DelayTimeForChangeState = 0;
                                         }
                                     }
                                 }
@@ -581,6 +584,7 @@ namespace AngryChef.Sprites
                                             new Point(0, 0),
                                             };
                                             BossArmState = Enums.BossArmState.ToUp;
+                                            DelayTimeForChangeState = 0;
                                         }
                                     }
                                 }
@@ -601,7 +605,7 @@ namespace AngryChef.Sprites
                 // The gear turns 12 degrees, about 0.209 rad, on each update. It turns clockwise
                 // on the left and counter-clockwise on the right, and is placed again from the
                 // forearm because the hand-follow code above does not move it.
-                if (BossArmState == Enums.BossArmState.ToDown || BossArmState == Enums.BossArmState.ToRight)
+                if (BossArmState == Enums.BossArmState.ToDown || BossArmState == Enums.BossArmState.ToRight || BossArmState == Enums.BossArmState.ToLeft)
                 {
                     if (IsLeftSide)
                     {

@@ -194,6 +194,7 @@ namespace AngryChef.Sprites
         public void ChangeBossState(BossState state)
         {
             AngryChefGame.PlayerVariable.BossLatestState = AngryChefGame.PlayerVariable.BossCurrentState;
+            AngryChefGame.PlayerVariable.BossCurrentState = state;
             IsToUpAsChefDeath = true;
         }
 

@@ -770,11 +770,11 @@ namespace AngryChef.Sprites
                                         // Adding position to out of screen.
                                         if (Position.Y > 800 + FrameSize.Y)
                                         {
-                                            Position = Position + new Vector2(IsLeftSide ? -(8f * speed) : (8f * speed), 0);
+                                            Position = Position + new Vector2(IsLeftSide ? (8f * speed) : -(8f * speed), 0);
                                         }
                                         else
                                         {
-                                            Position = Position + new Vector2(IsLeftSide ? -(8f * speed) : (8f * speed), PositionDeltaY / RandomOffsetY);
+                                            Position = Position + new Vector2(IsLeftSide ? (8f * speed) : -(8f * speed), PositionDeltaY / RandomOffsetY);
                                         }
                                     }
                                     else
