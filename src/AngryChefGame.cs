@@ -116,14 +116,15 @@ namespace AngryChef
             GameService.Initialize(123, 118, false, false);
             RecommendGameManager.Initialize(GraphicsDevice, 123, null, false);
             InitializeLeaderBoard();
-            // Exceptions from base initialisation are swallowed, so startup carries on to count
-            // the launch.
+            // Exceptions from base initialisation are passed on, so a failed start is not counted
+            // as a launch.
             try
             {
                 base.Initialize();
             }
             catch (Exception e)
             {
+                throw;
             }
             Current_Launching();
         }

@@ -238,9 +238,12 @@ namespace AngryChef.Tests
             AngryChefGame.Settings.TotalShieldCount = 0;
             run.Tap(60, 775);
             run.UntilTop<GetShieldScreen>(30);
+            var popup = (GetShieldScreen)run.Top;
             Assert.Equal(0, AngryChefGame.Settings.TotalShieldCount);
             run.Back();
             run.UntilTop<PlayScreen>(30);
+            // Once closed, the popup has released its textures.
+            run.Until(() => popup.getShieldTexture["mask"].IsDisposed, 30);
         }
 
         [Fact]
@@ -294,6 +297,23 @@ namespace AngryChef.Tests
             Assert.Equal(1, shown);
             Assert.Equal(GameState.Playing, AngryChefGame.GameVariable.CurrentState);
             Assert.IsType<PlayScreen>(run.Top);
+        }
+
+        [Fact]
+        public void ReviveClearsTheLowestObstacleAboveTheViewEvenInSlotZero()
+        {
+            var run = IntoRound();
+            Die(run);
+            var obstacles = Field<ObstructionSprite[]>(Play(run), "ObstructionSprite");
+            for (int i = 0; i < obstacles.Length; i++)
+            {
+                obstacles[i].Visible = i < 2;
+                obstacles[i].Position = new Microsoft.Xna.Framework.Vector2(70, -300 - 300 * i);
+            }
+            run.Tap(240, 400);
+            run.Until(() => AngryChefGame.PlayerVariable.ChefCurrentState == ChefState.Revive, 30);
+            Assert.False(obstacles[0].Visible);
+            Assert.True(obstacles[1].Visible);
         }
 
         [Fact]

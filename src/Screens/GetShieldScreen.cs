@@ -142,6 +142,12 @@ namespace AngryChef.Screens
             BackPlay();
         }
 
+        public override void UnloadContent()
+        {
+            resources.UnloadResources();
+            base.UnloadContent();
+        }
+
         public override void Update(TimeSpan elapsedTime, TimeSpan totalTime)
         {
             if (IsActive)

@@ -289,9 +289,7 @@ namespace AngryChef.Screens {
 
 			if (IsTouch && lyr_helps != null) {
 				for (int i = 0; i < input.Gestures.Count; i++) {
-					// Reads only the first gesture on each pass of the loop, so it acts on that
-					// gesture once for every gesture in the list.
-					GestureSample gs = input.Gestures [0];
+					GestureSample gs = input.Gestures [i];
 					switch (gs.GestureType) {
 					case GestureType.HorizontalDrag:
 						if (gs.Delta.X < 0) {//左向滑动

@@ -154,9 +154,7 @@ namespace AngryChef.Screens {
 				resources.LoadPlayResources ();
 			}
 
-			// Milliseconds is only the millisecond part of the TimeSpan, not the total, so a frame
-			// of a second or more adds less than its real length.
-			loadingTime += elapsedTime.Milliseconds;
+			loadingTime += elapsedTime.TotalMilliseconds;
 			if (loadingTime > 2000) {
 				string focusScreenName =AngryChefGame.GameVariable.FocusScreen ;
 				// Sets a flag for the play screen to read, based on the screen that had focus

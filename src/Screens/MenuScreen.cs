@@ -1499,12 +1499,12 @@ namespace AngryChef.Screens
             // a growing speed of 2, 4, 6… px per frame and is clamped back to its rest Y of 669.5.
             if (ClawState == MenuClawState.Flee || ClawState == MenuClawState.None)
             {
-                if (lb_fruit.Position.Y < 650)
+                if (lb_fruit.Position.Y < 669.5f)
                 {
                     UpdateCount++;
                     lb_fruit.Position += new Vector2(0, 2 * UpdateCount);
                 }
-                if (lb_fruit.Position.Y > 670)
+                if (lb_fruit.Position.Y > 669.5f)
                 {
                     lb_fruit.Position = new Vector2(lb_fruit.Position.X, 669.5f);
                 }

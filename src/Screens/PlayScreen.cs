@@ -1442,9 +1442,7 @@ namespace AngryChef.Screens
 			}
 			//started game -> compute pos Y lower than 0 -> found last obstacle -> clear.
 			int lastobstacleindex = -1;
-			// The search starts at index 1, and slot 0 is only the fallback, so slot 0 is never
-			// picked on its own merits.
-			for (int i = 1; i < ObstructionSprite.Length; i++)
+			for (int i = 0; i < ObstructionSprite.Length; i++)
 			{
 				if (ExtensionHelper.IsValid(ObstructionSprite[i]) && ObstructionSprite[i].Position.Y < 0)
 				{
@@ -2105,6 +2103,10 @@ namespace AngryChef.Screens
 			{
 				AngryChefGame.PlayerVariable.ShieldSpritePosition = ShieldSprite.Position;
 			}
+			else
+			{
+				AngryChefGame.PlayerVariable.ShieldSpritePosition = Vector2.Zero;
+			}
 			// Restarting the milestone delay makes the wait after a restore a full 3 seconds.
 			if (AngryChefGame.PlayerVariable.IsNewMilestone)
 			{
@@ -2123,9 +2125,9 @@ namespace AngryChef.Screens
 			}
 
 			// 儲存當時取得的大絕招
+			AngryChefGame.PlayerVariable.EnergyTankCount = 0;
 			if (ExtensionHelper.IsNotEmpty(ChefSprite.EnergyTankLabel) && ExtensionHelper.IsNotNull(ChefSprite.EnergyTankLabel[0]))
 			{
-				AngryChefGame.PlayerVariable.EnergyTankCount = 0;
 				// Only the first label's name is kept, and its first character gives the tank
 				// index that ProduceEnergyTank reads back.
 				AngryChefGame.PlayerVariable.EnergyTankName = ChefSprite.EnergyTankLabel[0].Name;

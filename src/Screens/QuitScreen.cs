@@ -92,8 +92,7 @@ namespace AngryChef.Screens
             // button do the same thing.
             button_recommend.Released += new EventHandler<TouchEventArgs>(button_try_Released);
             this.AddChild(button_recommend);
-            // The handler is subscribed on every load and is never removed in UnloadContent, so
-            // the manager keeps a reference to this screen after it closes.
+            // The handler is subscribed on every load and removed again in UnloadContent.
             RecommendGameManager.Current.Refreshed += Recommend_Refreshed;
             RecommendGameManager.Current.NextRecommend();
 
@@ -153,6 +152,7 @@ namespace AngryChef.Screens
 
         public override void UnloadContent()
         {
+            RecommendGameManager.Current.Refreshed -= Recommend_Refreshed;
             resources.UnloadResources();
 
             base.UnloadContent();

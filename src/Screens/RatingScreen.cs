@@ -149,14 +149,14 @@ namespace AngryChef.Screens
 
         void btn_ok_Released(object sender, TouchEventArgs e)
         {
-            // The shield is given only the first time; the flag is saved before the reward so
+            // The shield is given only the first time; the flag is saved with the reward so
             // later taps just open the store.
             if (!AngryChefGame.Settings.IsRateUs)
             {
                 AngryChefGame.Settings.IsRateUs = true;
-                StateHelper.SetSetting();
-
                 IncreaseOnceShield();
+
+                StateHelper.SetSetting();
             }
             this.Navigate("market://details?id=com.melrarel.angrychef");
 
@@ -202,10 +202,11 @@ namespace AngryChef.Screens
                     // WaitingTime adds up since the slide began, so t grows faster each frame. At
                     // AddSpeed 0.1 a frame 1 s in adds 0.1; at 0.6 it adds 0.6.
                     movePosition.t += (float)(this.WaitingTime.TotalMilliseconds * 0.001f * movePosition.AddSpeed);
-                    // The position is computed before t is advanced and checked, so the frame
-                    // where t reaches 1 does not draw the curve end point.
+                    // The position is computed before t is advanced, so the frame where t reaches
+                    // 1 sets the curve end point itself.
                     if (movePosition.t >= 1)
                     {
+                        this.lyr_container.Position = movePosition.Vector2s[movePosition.Vector2s.Count - 1];
                         this.IsComplate = true;
                         return;
                     }
@@ -253,7 +254,7 @@ namespace AngryChef.Screens
         }
         /// <summary>
         /// Adds one shield to the total. Saving is left to the caller; btn_ok_Released saves the
-        /// settings before this call.
+        /// settings after this call.
         /// </summary>
         private void IncreaseOnceShield()
         {

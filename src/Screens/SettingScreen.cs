@@ -184,10 +184,11 @@ namespace AngryChef.Screens
                     }
                     movePosition.t += (float)(WaitingTime.TotalMilliseconds * 0.001f * movePosition.AddSpeed);
 
-                    // The final position is the one computed before t crossed 1. No extra frame is
-                    // drawn at exactly t = 1.
+                    // The position is computed before t is advanced, so the frame where t reaches
+                    // 1 sets the curve end point itself.
                     if (movePosition.t >= 1)
                     {
+                        lyr_container.Position = movePosition.Vector2s[movePosition.Vector2s.Count - 1];
                         IsComplate = true;
                     }
                 }

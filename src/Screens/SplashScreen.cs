@@ -129,7 +129,7 @@ namespace AngryChef.Screens
                 // NavigatingFrom stops a second navigation from starting while this screen is
                 // already leaving, because this block runs on every update while the last frame is
                 // shown.
-                if (!NavigatingFrom && !AngryChefGame.Instance.BackgroundContent.IsLoaded)
+                if (!NavigatingFrom && AngryChefGame.Instance.BackgroundContent.IsLoaded)
                 {
                     if (AngryChefGame.IsNeedRestore)
                     {

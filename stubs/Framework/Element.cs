@@ -182,13 +182,13 @@ namespace AEMobile.Android.GameFramework
 
     /// <summary>
     /// State of the deferred loader. Loads are synchronous here, so nothing is ever still loading:
-    /// IsLoaded is false ("no load pending"), as the splash screen reads it, and Progress is 1.
+    /// IsLoaded is true and Progress is 1.
     /// </summary>
     public class BackgroundContentManager
     {
         public bool IsLoaded
         {
-            get { return false; }
+            get { return true; }
         }
 
         public float Progress
