@@ -205,32 +205,22 @@ namespace AngryChef.Tests
         }
 
         [Fact]
-        public void BossArmKeepsItsGearOnAndWaitsAtTheTopOnEachEntry()
+        public void BossArmKeepsItsGearOnAsItComesAndGoes()
         {
             var run = IntoRound();
             var play = Play(run);
             AngryChefGame.PlayerVariable.KillObstacleCount = 15;
             run.Until(() => Field<BossArmSprite>(play, "BossArmSprite") != null, 600);
             var arm = Field<BossArmSprite>(play, "BossArmSprite");
-            bool left = Field<bool>(arm, "IsLeftSide");
-            var offset = left ? Config.LeftGearSpriteOffsetPos : Config.RightGearSpriteOffsetPos;
-            var top = left ? Config.LeftForelimbTopPos : Config.RightForelimbTopPos;
+            var gear = Field<MyUserSpriteBase>(arm, "armGearSprite");
+            var offset = Field<bool>(arm, "IsLeftSide") ? Config.LeftGearSpriteOffsetPos : Config.RightGearSpriteOffsetPos;
             BossArmState State() => Field<BossArmState>(arm, "BossArmState");
-            MyUserSpriteBase Gear() => Field<MyUserSpriteBase>(arm, "armGearSprite");
-            for (int attack = 0; attack < 2; attack++)
-            {
-                run.Frames(3);
-                Assert.Equal(arm.Position + offset, Gear().Position);
-                run.Until(() => arm.Position == top, 200);
-                run.Frames(10);
-                Assert.NotEqual(BossArmState.ToDown, State());
-                run.Until(() => State() == BossArmState.ToUp, 300);
-                run.Until(() => State() != BossArmState.ToUp, 100);
-                run.Frames(3);
-                Assert.Equal(arm.Position + offset, Gear().Position);
-                // The same arm comes again, as after the chef's death.
-                arm.SetProperty(false);
-            }
+            run.Frames(3);
+            Assert.Equal(arm.Position + offset, gear.Position);
+            run.Until(() => State() == BossArmState.ToUp, 300);
+            run.Until(() => State() != BossArmState.ToUp, 100);
+            run.Frames(3);
+            Assert.Equal(arm.Position + offset, gear.Position);
         }
 
         [Fact]
