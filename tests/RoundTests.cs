@@ -362,7 +362,7 @@ namespace AngryChef.Tests
             for (int i = 0; i < obstacles.Length; i++)
             {
                 obstacles[i].Visible = i < 2;
-                obstacles[i].Position = new Microsoft.Xna.Framework.Vector2(70, -300 - 300 * i);
+                obstacles[i].Position = new Vector2(70, -300 - 300 * i);
             }
             run.Tap(240, 400);
             run.Until(() => AngryChefGame.PlayerVariable.ChefCurrentState == ChefState.Revive, 30);

@@ -47,8 +47,8 @@ namespace AngryChef.Helpers
                         // Solves n(n+1)/2 · DownDelta = dy for n, since the falling step grows by
                         // DownDelta each update. For example, dy 10 and DownDelta 1 give n = 4.
                         totalUpdate = (float)((Math.Sqrt(1 + 8 * (Vector2s[Index].Y - Vector2s[Index - 1].Y) / DownDelta) - 1) / 2);
-                        // A level or very short drop makes totalUpdate under 1; such a segment takes one
-                        // update.
+                        // A level or very short drop makes totalUpdate under 1; such a segment
+                        // takes one update.
                         XDelta = (Vector2s[Index].X - Vector2s[Index - 1].X) / Math.Max(totalUpdate, 1);
                         firstCalc = false;
                     }
