@@ -14,9 +14,9 @@ namespace AngryChef.Helpers
         /// Bernstein basis term C(m, n) · t^n · (1 − t)^(m − n); for example n=1, m=2, t=0.5 gives
         /// 2 · 0.5 · 0.5 = 0.5.
         /// </summary>
-        public float AAA(int n, int m, float t)
+        public float BernsteinBasis(int n, int m, float t)
         {
-            return (float)(BBB(n, m) * System.Math.Pow(t, n) * System.Math.Pow((1 - t), m - n));
+            return (float)(Combination(n, m) * System.Math.Pow(t, n) * System.Math.Pow((1 - t), m - n));
         }
 
         /// <summary>
@@ -25,7 +25,7 @@ namespace AngryChef.Helpers
         /// <param name="n"></param>
         /// <param name="m"></param>
         /// <returns></returns>
-        private int BBB(int n, int m)
+        private int Combination(int n, int m)
         {
             int a = 1;
             int b = 1;

@@ -516,9 +516,9 @@ namespace AngryChef.Screens
                 for (int i = 0; i < movePositionForTitle.Vector2s.Count; i++)
                 {
                     // Position is rebuilt from zero each frame as the sum of every control point
-                    // times its weight from AAA at the current t. Nothing from the last frame
+                    // times its weight from BernsteinBasis at the current t. Nothing from the last frame
                     // carries over.
-                    lyr_title.Position += movePositionForTitle.AAA(i, movePositionForTitle.Vector2s.Count - 1, movePositionForTitle.t) * movePositionForTitle.Vector2s[i];
+                    lyr_title.Position += movePositionForTitle.BernsteinBasis(i, movePositionForTitle.Vector2s.Count - 1, movePositionForTitle.t) * movePositionForTitle.Vector2s[i];
                 }
                 // t grows by the total time spent on this curve so far, not by this frame's time
                 // alone, so the motion speeds up as it goes. With AddSpeed 0.05 and 16 ms frames,
@@ -556,7 +556,7 @@ namespace AngryChef.Screens
                 lb_fork.Position = Vector2.Zero;
                 for (int i = 0; i < movePositionForFork.Vector2s.Count; i++)
                 {
-                    lb_fork.Position += movePositionForFork.AAA(i, movePositionForFork.Vector2s.Count - 1, movePositionForFork.t) * movePositionForFork.Vector2s[i];
+                    lb_fork.Position += movePositionForFork.BernsteinBasis(i, movePositionForFork.Vector2s.Count - 1, movePositionForFork.t) * movePositionForFork.Vector2s[i];
                 }
                 // The same accelerating step as the title. With AddSpeed 0.15 and 16 ms frames,
                 // the fork lands after about 29 frames.
@@ -921,7 +921,7 @@ namespace AngryChef.Screens
                 us_chef.Position = Vector2.Zero;
                 for (int i = 0; i < movePositionForChefMove.Vector2s.Count; i++)
                 {
-                    us_chef.Position += movePositionForChefMove.AAA(i, movePositionForChefMove.Vector2s.Count - 1, movePositionForChefMove.t) * movePositionForChefMove.Vector2s[i];
+                    us_chef.Position += movePositionForChefMove.BernsteinBasis(i, movePositionForChefMove.Vector2s.Count - 1, movePositionForChefMove.t) * movePositionForChefMove.Vector2s[i];
                 }
                 movePositionForChefMove.t += (float)(WaitingTimeForChefMove.TotalMilliseconds * 0.001f * movePositionForChefMove.AddSpeed);
                 // At the end the chef is placed at 25, slightly past the curve's end point of 45.
@@ -1060,7 +1060,7 @@ namespace AngryChef.Screens
                 us_chef.Position = Vector2.Zero;
                 for (int i = 0; i < movePositionForChefMove.Vector2s.Count; i++)
                 {
-                    us_chef.Position += movePositionForChefMove.AAA(i, movePositionForChefMove.Vector2s.Count - 1, movePositionForChefMove.t) * movePositionForChefMove.Vector2s[i];
+                    us_chef.Position += movePositionForChefMove.BernsteinBasis(i, movePositionForChefMove.Vector2s.Count - 1, movePositionForChefMove.t) * movePositionForChefMove.Vector2s[i];
                 }
                 movePositionForChefMove.t += (float)(WaitingTimeForChefMove.TotalMilliseconds * 0.001f * movePositionForChefMove.AddSpeed);
                 // Chains straight into a second, smaller hop from 155 to 175 that begins where
@@ -1093,7 +1093,7 @@ namespace AngryChef.Screens
                 us_chef.Position = Vector2.Zero;
                 for (int i = 0; i < movePositionForChefMove.Vector2s.Count; i++)
                 {
-                    us_chef.Position += movePositionForChefMove.AAA(i, movePositionForChefMove.Vector2s.Count - 1, movePositionForChefMove.t) * movePositionForChefMove.Vector2s[i];
+                    us_chef.Position += movePositionForChefMove.BernsteinBasis(i, movePositionForChefMove.Vector2s.Count - 1, movePositionForChefMove.t) * movePositionForChefMove.Vector2s[i];
                 }
                 movePositionForChefMove.t += (float)(WaitingTimeForChefMove.TotalMilliseconds * 0.001f * movePositionForChefMove.AddSpeed);
                 if (movePositionForChefMove.t >= 1.0f)
@@ -1142,7 +1142,7 @@ namespace AngryChef.Screens
                     us_chef.Position = Vector2.Zero;
                     for (int i = 0; i < movePositionForChefMove.Vector2s.Count; i++)
                     {
-                        us_chef.Position += movePositionForChefMove.AAA(i, movePositionForChefMove.Vector2s.Count - 1, movePositionForChefMove.t) * movePositionForChefMove.Vector2s[i];
+                        us_chef.Position += movePositionForChefMove.BernsteinBasis(i, movePositionForChefMove.Vector2s.Count - 1, movePositionForChefMove.t) * movePositionForChefMove.Vector2s[i];
                     }
                     movePositionForChefMove.t += (float)(WaitingTimeForChefMove.TotalMilliseconds * 0.001f * movePositionForChefMove.AddSpeed);
                     if (movePositionForChefMove.t >= 1.0f)
@@ -1427,7 +1427,7 @@ namespace AngryChef.Screens
                 us_claw.Position = Vector2.Zero;
                 for (int i = 0; i < movePositionForClawMove.Vector2s.Count; i++)
                 {
-                    us_claw.Position += movePositionForClawMove.AAA(i, movePositionForClawMove.Vector2s.Count - 1, movePositionForClawMove.t) * movePositionForClawMove.Vector2s[i];
+                    us_claw.Position += movePositionForClawMove.BernsteinBasis(i, movePositionForClawMove.Vector2s.Count - 1, movePositionForClawMove.t) * movePositionForClawMove.Vector2s[i];
                 }
                 movePositionForClawMove.t += (float)(WaitingTimeForClawMove.TotalMilliseconds * 0.001f * movePositionForClawMove.AddSpeed);
                 if (movePositionForClawMove.t >= 1.0f)

@@ -181,7 +181,7 @@ namespace AngryChef.Screens
         }
 
         /// <summary>
-        /// Position is rebuilt each frame as sum of AAA(i, n, t) * point[i] over the control
+        /// Position is rebuilt each frame as sum of BernsteinBasis(i, n, t) * point[i] over the control
         /// points, with n = count - 1, starting from zero. Both branches run the same curve maths;
         /// they differ only in what happens at the end.
         /// </summary>
@@ -196,7 +196,7 @@ namespace AngryChef.Screens
                     
                     for (int i = 0; i < movePosition.Vector2s.Count; i++)
                     {
-                        this.lyr_container.Position += movePosition.AAA(i, movePosition.Vector2s.Count - 1, movePosition.t) * movePosition.Vector2s[i];
+                        this.lyr_container.Position += movePosition.BernsteinBasis(i, movePosition.Vector2s.Count - 1, movePosition.t) * movePosition.Vector2s[i];
                     }
 
                     // WaitingTime adds up since the slide began, so t grows faster each frame. At
@@ -218,7 +218,7 @@ namespace AngryChef.Screens
                   
                     for (int i = 0; i < movePosition.Vector2s.Count; i++)
                     {
-                        this.lyr_container.Position += movePosition.AAA(i, movePosition.Vector2s.Count - 1, movePosition.t) * movePosition.Vector2s[i];
+                        this.lyr_container.Position += movePosition.BernsteinBasis(i, movePosition.Vector2s.Count - 1, movePosition.t) * movePosition.Vector2s[i];
                     }
 
                     movePosition.t += (float)(this.WaitingTime.TotalMilliseconds * 0.001f * movePosition.AddSpeed);

@@ -180,7 +180,7 @@ namespace AngryChef.Screens
                     lyr_container.Position = Vector2.Zero;
                     for (int i = 0; i < movePosition.Vector2s.Count; i++)
                     {
-                        lyr_container.Position += (movePosition.AAA(i, movePosition.Vector2s.Count - 1, movePosition.t) * movePosition.Vector2s[i]);
+                        lyr_container.Position += (movePosition.BernsteinBasis(i, movePosition.Vector2s.Count - 1, movePosition.t) * movePosition.Vector2s[i]);
                     }
                     movePosition.t += (float)(WaitingTime.TotalMilliseconds * 0.001f * movePosition.AddSpeed);
 
@@ -204,7 +204,7 @@ namespace AngryChef.Screens
                     lyr_container.Position = Vector2.Zero;
                     for (int i = 0; i < movePosition.Vector2s.Count; i++)
                     {
-                        lyr_container.Position += (movePosition.AAA(i, movePosition.Vector2s.Count - 1, movePosition.t) * movePosition.Vector2s[i]);
+                        lyr_container.Position += (movePosition.BernsteinBasis(i, movePosition.Vector2s.Count - 1, movePosition.t) * movePosition.Vector2s[i]);
                     }
                     movePosition.t += (float)(WaitingTime.TotalMilliseconds * 0.001f * movePosition.AddSpeed);
 

@@ -896,7 +896,7 @@ namespace AngryChef.Sprites
                                         // The position is rebuilt from zero as a sum of the
                                         // control points, each weighted at the current t, so it
                                         // never drifts from the curve.
-                                        us_BossBody[i].Position += MovePosForLeftArmExplosion[i].AAA(j,
+                                        us_BossBody[i].Position += MovePosForLeftArmExplosion[i].BernsteinBasis(j,
                                             MovePosForLeftArmExplosion[i].Vector2s.Count - 1,
                                             MovePosForLeftArmExplosion[i].t) * MovePosForLeftArmExplosion[i].Vector2s[j];
                                     }
@@ -1055,7 +1055,7 @@ namespace AngryChef.Sprites
                                     us_BossBody[i + 3].Position = Vector2.Zero;
                                     for (int j = 0; j < MovePosForRightArmExplosion[i].Vector2s.Count; j++)
                                     {
-                                        us_BossBody[i + 3].Position += MovePosForRightArmExplosion[i].AAA(j,
+                                        us_BossBody[i + 3].Position += MovePosForRightArmExplosion[i].BernsteinBasis(j,
                                             MovePosForRightArmExplosion[i].Vector2s.Count - 1,
                                             MovePosForRightArmExplosion[i].t) * MovePosForRightArmExplosion[i].Vector2s[j];
                                     }
@@ -1467,7 +1467,7 @@ namespace AngryChef.Sprites
                             us_BossBody[7].Position = Vector2.Zero;
                             for (int j = 0; j < MovePosForBodyExplosion[0].Vector2s.Count; j++)
                             {
-                                us_BossBody[7].Position += MovePosForBodyExplosion[0].AAA(j,
+                                us_BossBody[7].Position += MovePosForBodyExplosion[0].BernsteinBasis(j,
                                        MovePosForBodyExplosion[0].Vector2s.Count - 1,
                                        MovePosForBodyExplosion[0].t) * MovePosForBodyExplosion[0].Vector2s[j];
                             }
@@ -1500,7 +1500,7 @@ namespace AngryChef.Sprites
                             us_BossBody[8].Position = Vector2.Zero;
                             for (int j = 0; j < MovePosForBodyExplosion[1].Vector2s.Count; j++)
                             {
-                                us_BossBody[8].Position += MovePosForBodyExplosion[1].AAA(j,
+                                us_BossBody[8].Position += MovePosForBodyExplosion[1].BernsteinBasis(j,
                                        MovePosForBodyExplosion[1].Vector2s.Count - 1,
                                        MovePosForBodyExplosion[1].t) * MovePosForBodyExplosion[1].Vector2s[j];
                             }
@@ -1559,7 +1559,7 @@ namespace AngryChef.Sprites
                             us_BossBody[9].Position = Vector2.Zero;
                             for (int j = 0; j < MovePosForBodyExplosion[2].Vector2s.Count; j++)
                             {
-                                us_BossBody[9].Position += MovePosForBodyExplosion[2].AAA(j,
+                                us_BossBody[9].Position += MovePosForBodyExplosion[2].BernsteinBasis(j,
                                        MovePosForBodyExplosion[2].Vector2s.Count - 1,
                                        MovePosForBodyExplosion[2].t) * MovePosForBodyExplosion[2].Vector2s[j];
                             }
@@ -1600,7 +1600,7 @@ namespace AngryChef.Sprites
                             us_BossBody[10].Position = Vector2.Zero;
                             for (int j = 0; j < MovePosForBodyExplosion[3].Vector2s.Count; j++)
                             {
-                                us_BossBody[10].Position += MovePosForBodyExplosion[3].AAA(j,
+                                us_BossBody[10].Position += MovePosForBodyExplosion[3].BernsteinBasis(j,
                                        MovePosForBodyExplosion[3].Vector2s.Count - 1,
                                        MovePosForBodyExplosion[3].t) * MovePosForBodyExplosion[3].Vector2s[j];
                             }
@@ -1729,7 +1729,7 @@ namespace AngryChef.Sprites
                             us_BossBody[6].Position = Vector2.Zero;
                             for (int j = 0; j < MovePosForBodyShake.Vector2s.Count; j++)
                             {
-                                us_BossBody[6].Position += MovePosForBodyShake.AAA(j,
+                                us_BossBody[6].Position += MovePosForBodyShake.BernsteinBasis(j,
                                        MovePosForBodyShake.Vector2s.Count - 1,
                                        MovePosForBodyShake.t) * MovePosForBodyShake.Vector2s[j];
                             }
@@ -2035,7 +2035,7 @@ namespace AngryChef.Sprites
                             us_Bullet[i].Position = Vector2.Zero;
                             for (int j = 0; j < BulletBezierMove[i].Vector2s.Count; j++)
                             {
-                                us_Bullet[i].Position += BulletBezierMove[i].AAA(j,
+                                us_Bullet[i].Position += BulletBezierMove[i].BernsteinBasis(j,
                                        BulletBezierMove[i].Vector2s.Count - 1,
                                        BulletBezierMove[i].t) * BulletBezierMove[i].Vector2s[j];
                             }

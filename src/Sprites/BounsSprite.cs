@@ -165,7 +165,7 @@ namespace AngryChef.Sprites
 
                     for (int i = 0; i < bezierCurves.Vector2s.Count; i++)
                     {
-                        lb_shield.Position += bezierCurves.AAA(i, bezierCurves.Vector2s.Count - 1, bezierCurves.t) * bezierCurves.Vector2s[i];
+                        lb_shield.Position += bezierCurves.BernsteinBasis(i, bezierCurves.Vector2s.Count - 1, bezierCurves.t) * bezierCurves.Vector2s[i];
                     }
 
                     // WaitingTime keeps growing, so t speeds up every frame; after 2 s in the

@@ -1194,9 +1194,9 @@ namespace AngryChef.Sprites
                                 Position = Vector2.Zero;
                                 for (int i = 0; i < bezierCurves.Vector2s.Count; i++)
                                 {
-                                    // Bernstein-weighted sum of the control points, assuming AAA
+                                    // Bernstein-weighted sum of the control points, assuming BernsteinBasis
                                     // returns the basis weight for point i of degree n at t.
-                                    Position += bezierCurves.AAA(i, bezierCurves.Vector2s.Count - 1, bezierCurves.t) * bezierCurves.Vector2s[i];
+                                    Position += bezierCurves.BernsteinBasis(i, bezierCurves.Vector2s.Count - 1, bezierCurves.t) * bezierCurves.Vector2s[i];
                                 }
 
                                 // t grows by RiseTime × AddSpeed each frame, and RiseTime itself
@@ -1461,7 +1461,7 @@ namespace AngryChef.Sprites
                                     Position = Vector2.Zero;
                                     for (int i = 0; i < bezierCurves.Vector2s.Count; i++)
                                     {
-                                        Position += bezierCurves.AAA(i, bezierCurves.Vector2s.Count - 1, bezierCurves.t) * bezierCurves.Vector2s[i];
+                                        Position += bezierCurves.BernsteinBasis(i, bezierCurves.Vector2s.Count - 1, bezierCurves.t) * bezierCurves.Vector2s[i];
                                     }
 
                                     bezierCurves.t += (float)(RiseTime * bezierCurves.AddSpeed);
@@ -1685,7 +1685,7 @@ namespace AngryChef.Sprites
                     Position = Vector2.Zero;
                     for (int i = 0; i < bezierCurves.Vector2s.Count; i++)
                     {
-                        Position += bezierCurves.AAA(i, bezierCurves.Vector2s.Count - 1, bezierCurves.t) * bezierCurves.Vector2s[i];
+                        Position += bezierCurves.BernsteinBasis(i, bezierCurves.Vector2s.Count - 1, bezierCurves.t) * bezierCurves.Vector2s[i];
                     }
 
                     // During the revive arc the chef is mirrored once X stops moving outward, at
