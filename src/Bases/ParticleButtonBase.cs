@@ -33,10 +33,10 @@ namespace AngryChef.Bases
             {
                 this.Background = btn_off_texture;
             }
-            this.Released += new EventHandler<TouchEventArgs>(VibrateButtonBase_Released);
+            this.Released += new EventHandler<TouchEventArgs>(ParticleButtonBase_Released);
         }
 
-        void VibrateButtonBase_Released(object sender, TouchEventArgs e)
+        void ParticleButtonBase_Released(object sender, TouchEventArgs e)
         {
             if (AngryChefGame.Settings.IsParticleOpen)
             {
