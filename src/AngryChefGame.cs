@@ -372,10 +372,10 @@ namespace AngryChef
 
             GameService.moneyMount += (int)obj.State;
 
-            int paddingShield = (int)obj.State;
-            Settings.TotalShieldCount += paddingShield;
+            int freeShieldCount = (int)obj.State;
+            Settings.TotalShieldCount += freeShieldCount;
             StateHelper.SetSetting();
-            GameHelper.GetShieldMessageForFree(paddingShield);
+            GameHelper.GetShieldMessageForFree(freeShieldCount);
         }
 
         /// <summary>
