@@ -26,10 +26,9 @@ namespace AngryChef.Bases
 
         void MoregameButtonBase_Released (object sender, AEMobile.Android.GameFramework.TouchEventArgs e)
         {
-            RatingScreen rs = new RatingScreen ();
             // A random number from 0 to 9999 is added to the query string, so each request has a
             // different URL.
-            rs.Navigate("http://www.chefstudio.example/moregames/?b="+RandomManager.Current.Next(10000));
+            new RatingScreen ().Navigate("http://www.chefstudio.example/moregames/?b="+RandomManager.Current.Next(10000));
         }
     }
 }
