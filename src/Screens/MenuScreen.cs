@@ -1268,7 +1268,6 @@ namespace AngryChef.Screens
                         {
                             x = RandomManager.Current.Next(180, 205);
                         }
-                        var temp1 = new Vector2(x, -200);
                         var temp2 = new Vector2(x, RandomHelper.Next(RandomManager.Current, 625f, 640f));
 
                         WaitingTimeForClawMove = TimeSpan.Zero;
@@ -1278,7 +1277,7 @@ namespace AngryChef.Screens
                         movePositionForClawMove.AddSpeed = 0.005f;
                         movePositionForClawMove.Vector2s = new List<Vector2>()
                         {
-                            temp1, new Vector2(temp2.X, temp2.Y + 10), temp2, new Vector2(temp2.X, temp2.Y - 20), temp2,
+                            new Vector2(x, -200), new Vector2(temp2.X, temp2.Y + 10), temp2, new Vector2(temp2.X, temp2.Y - 20), temp2,
                         };
                         ClawStopPosition = temp2;
 
