@@ -1268,7 +1268,7 @@ namespace AngryChef.Screens
                         {
                             x = RandomManager.Current.Next(180, 205);
                         }
-                        var temp2 = new Vector2(x, RandomHelper.Next(RandomManager.Current, 625f, 640f));
+                        var stopPosition = new Vector2(x, RandomHelper.Next(RandomManager.Current, 625f, 640f));
 
                         WaitingTimeForClawMove = TimeSpan.Zero;
                         movePositionForClawMove.t = 0.0f;
@@ -1277,9 +1277,9 @@ namespace AngryChef.Screens
                         movePositionForClawMove.AddSpeed = 0.005f;
                         movePositionForClawMove.Vector2s = new List<Vector2>()
                         {
-                            new Vector2(x, -200), new Vector2(temp2.X, temp2.Y + 10), temp2, new Vector2(temp2.X, temp2.Y - 20), temp2,
+                            new Vector2(x, -200), new Vector2(stopPosition.X, stopPosition.Y + 10), stopPosition, new Vector2(stopPosition.X, stopPosition.Y - 20), stopPosition,
                         };
-                        ClawStopPosition = temp2;
+                        ClawStopPosition = stopPosition;
 
                         IsSetClawStart = false;
                     }
@@ -1300,16 +1300,16 @@ namespace AngryChef.Screens
                         {
                             y = RandomHelper.Next(RandomManager.Current, 625f, 640f);
                         }
-                        var temp = new Vector2(ClawStopPosition.X, y);
+                        var stopPosition = new Vector2(ClawStopPosition.X, y);
 
                         WaitingTimeForClawMove = TimeSpan.Zero;
                         movePositionForClawMove.t = 0.0f;
                         movePositionForClawMove.AddSpeed = 0.05f;
                         movePositionForClawMove.Vector2s = new List<Vector2>()
                         {
-                            ClawStopPosition, new Vector2(temp.X, temp.Y + 30), temp, new Vector2(temp.X, temp.Y - 20), temp,
+                            ClawStopPosition, new Vector2(stopPosition.X, stopPosition.Y + 30), stopPosition, new Vector2(stopPosition.X, stopPosition.Y - 20), stopPosition,
                         };
-                        ClawStopPosition = temp;
+                        ClawStopPosition = stopPosition;
 
                         IsSetClawStart = false;
                     }
@@ -1321,16 +1321,16 @@ namespace AngryChef.Screens
                         us_claw.IsFrameLoop = false;
                         timeHelperForClawMove = new TimeHelper(0.5f);
                         // The claw rises to a random height of 540..580 above the same X.
-                        var temp = new Vector2(ClawStopPosition.X, RandomHelper.Next(RandomManager.Current, 540f, 580f));
+                        var stopPosition = new Vector2(ClawStopPosition.X, RandomHelper.Next(RandomManager.Current, 540f, 580f));
 
                         WaitingTimeForClawMove = TimeSpan.Zero;
                         movePositionForClawMove.t = 0.0f;
                         movePositionForClawMove.AddSpeed = 0.08f;
                         movePositionForClawMove.Vector2s = new List<Vector2>()
                         {
-                            ClawStopPosition, temp,
+                            ClawStopPosition, stopPosition,
                         };
-                        ClawStopPosition = temp;
+                        ClawStopPosition = stopPosition;
 
                         IsSetClawStart = false;
                     }
@@ -1360,16 +1360,16 @@ namespace AngryChef.Screens
                                 x = RandomManager.Current.Next(180, 205);
                             }
                         }
-                        var temp = new Vector2(x, ClawStopPosition.Y);
+                        var stopPosition = new Vector2(x, ClawStopPosition.Y);
 
                         WaitingTimeForClawMove = TimeSpan.Zero;
                         movePositionForClawMove.t = 0.0f;
                         movePositionForClawMove.AddSpeed = 0.1f;
                         movePositionForClawMove.Vector2s = new List<Vector2>()
                         {
-                            ClawStopPosition, temp,
+                            ClawStopPosition, stopPosition,
                         };
-                        ClawStopPosition = temp;
+                        ClawStopPosition = stopPosition;
 
                         IsSetClawStart = false;
                     }
