@@ -143,8 +143,7 @@ namespace AngryChef.Sprites
 		{
 			// Next(20) yields 0 to 19, ten even and ten odd values, so this returns true half the
 			// time.
-			int GetRandomNumber = RandomManager.Current.Next(20) % 2;
-			if (GetRandomNumber == 0)
+			if (RandomManager.Current.Next(20) % 2 == 0)
 			{
 				return true;
 			}
