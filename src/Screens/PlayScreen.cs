@@ -103,7 +103,7 @@ namespace AngryChef.Screens
 			// The chef layer does not place its children, so sprites added here keep their own
 			// absolute positions.
 			ChefLayer.isNotHandlePositionForChild = true;
-			var display = ((Activity)Game.Activity).WindowManager.DefaultDisplay;
+			var display = Game.Activity.WindowManager.DefaultDisplay;
 			ChefLayer.ZIndex = 3;
 			ChefLayer.Name = "ChefLayer";
 
@@ -113,7 +113,7 @@ namespace AngryChef.Screens
 
 			// 護盾
 			ShieldLayer = CreateLayer();
-			ShieldLayer.Width = (int)(154);
+			ShieldLayer.Width = 154;
 			// With a shift of −802, the shield layer is 854 high and sits at Y 0 with its origin
 			// at Y 52; children are placed at −shift, which is 802, to land at the bottom of the
 			// screen.
@@ -416,7 +416,7 @@ namespace AngryChef.Screens
 						// Speed is taken as a share of 600, so a speed of 600 gives 1.0 and a
 						// speed of 300 gives 0.5; the restore path sets this pair directly to 600
 						// and 1.
-						AngryChefGame.PlayerVariable.SpeedPercent = (float)speed / 600f;
+						AngryChefGame.PlayerVariable.SpeedPercent = speed / 600f;
 						var p = AngryChefGame.PlayerVariable.SpeedPercent;
 
 						// Distance per frame is the absolute value of speed times the vertical
