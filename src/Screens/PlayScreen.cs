@@ -808,8 +808,8 @@ namespace AngryChef.Screens
 			backgroundSprite = new BackgroundSprite[4];
 			for (int i = 0; i < backgroundSprite.Length; i++)
 			{
-				var cloudCategory = (i == 0 ? BackgroundCategory.Sand : BackgroundCategory.Instrument);
-				backgroundSprite[i] = new BackgroundSprite(this, cloudCategory) { Index = i, ZIndex = (i == 0 ? 1 : i + 2) };
+				var category = (i == 0 ? BackgroundCategory.Sand : BackgroundCategory.Instrument);
+				backgroundSprite[i] = new BackgroundSprite(this, category) { Index = i, ZIndex = (i == 0 ? 1 : i + 2) };
 				backgroundSprite[i].SetProperty();
 				if (AngryChefGame.IsNeedRestore)
 				{
