@@ -1201,7 +1201,7 @@ namespace AngryChef.Sprites
 
                                 // t grows by RiseTime × AddSpeed each frame, and RiseTime itself
                                 // accumulates, so the jump speeds up toward the end.
-                                bezierCurves.t += (float)(RiseTime * bezierCurves.AddSpeed);
+                                bezierCurves.t += RiseTime * bezierCurves.AddSpeed;
                                 if (bezierCurves.t >= 1)
                                 {
                                     // The landing wall is picked by which half of the 480-wide
@@ -1464,7 +1464,7 @@ namespace AngryChef.Sprites
                                         Position += bezierCurves.BernsteinBasis(i, bezierCurves.Vector2s.Count - 1, bezierCurves.t) * bezierCurves.Vector2s[i];
                                     }
 
-                                    bezierCurves.t += (float)(RiseTime * bezierCurves.AddSpeed);
+                                    bezierCurves.t += RiseTime * bezierCurves.AddSpeed;
 
                                     // The knife appears as the chef crosses the middle band of the
                                     // screen, x between 200 and 280.
@@ -1718,7 +1718,7 @@ namespace AngryChef.Sprites
                             IsPlayReviveFirstSound = true;
                         }
 
-                        bezierCurves.t += (float)(RiseTime * bezierCurves.AddSpeed);
+                        bezierCurves.t += RiseTime * bezierCurves.AddSpeed;
                         if (bezierCurves.t >= 1)
                         {
                             Position = new Vector2(70, 600);
@@ -1763,7 +1763,7 @@ namespace AngryChef.Sprites
                             IsPlayReviveFirstSound = true;
                         }
 
-                        bezierCurves.t += (float)(RiseTime * bezierCurves.AddSpeed);
+                        bezierCurves.t += RiseTime * bezierCurves.AddSpeed;
                         if (bezierCurves.t >= 1)
                         {
                             Position = new Vector2(410, 600);
