@@ -1498,7 +1498,7 @@ namespace AngryChef.Sprites
 
                                     break;
                                 case UnbeatenCategory.Ghost:
-                                    float PosX = 0;
+                                    float SpeedX = 0;
                                     bool IsChangeSide = false;
 
                                     // The ghost drifts toward the opposite wall at 150 px/s and
@@ -1512,7 +1512,7 @@ namespace AngryChef.Sprites
                                         }
                                         else
                                         {
-                                            PosX = -150f;
+                                            SpeedX = -150f;
                                         }
                                     }
                                     else
@@ -1523,7 +1523,7 @@ namespace AngryChef.Sprites
                                         }
                                         else
                                         {
-                                            PosX = 150f;
+                                            SpeedX = 150f;
                                         }
                                     }
 
@@ -1540,7 +1540,7 @@ namespace AngryChef.Sprites
                                     }
                                     else
                                     {
-                                        Position -= new Vector2(PosX * (float)elapsedTime.TotalSeconds, 225 * (float)elapsedTime.TotalSeconds);
+                                        Position -= new Vector2(SpeedX * (float)elapsedTime.TotalSeconds, 225 * (float)elapsedTime.TotalSeconds);
                                     }
                                     break;
                                 case UnbeatenCategory.Propeller:
