@@ -904,7 +904,7 @@ namespace AngryChef.Sprites
                                     // The step in t grows with the time already spent falling.
                                     // With AddSpeed 0.05 and 16 ms frames, the first step is about
                                     // 0.0008 and the tenth about 0.008, so the piece accelerates.
-                                    MovePosForLeftArmExplosion[i].t += (float)(LeftArmFallTime[i] * MovePosForLeftArmExplosion[i].AddSpeed);
+                                    MovePosForLeftArmExplosion[i].t += LeftArmFallTime[i] * MovePosForLeftArmExplosion[i].AddSpeed;
                                     if (MovePosForLeftArmExplosion[i].t >= 1)
                                     {
                                         us_BossBody[i].Visible = false;
@@ -1060,7 +1060,7 @@ namespace AngryChef.Sprites
                                             MovePosForRightArmExplosion[i].t) * MovePosForRightArmExplosion[i].Vector2s[j];
                                     }
 
-                                    MovePosForRightArmExplosion[i].t += (float)(RightArmFallTime[i] * MovePosForRightArmExplosion[i].AddSpeed);
+                                    MovePosForRightArmExplosion[i].t += RightArmFallTime[i] * MovePosForRightArmExplosion[i].AddSpeed;
                                     if (MovePosForRightArmExplosion[i].t >= 1)
                                     {
                                         us_BossBody[i + 3].Visible = false;
@@ -1471,7 +1471,7 @@ namespace AngryChef.Sprites
                                        MovePosForBodyExplosion[0].Vector2s.Count - 1,
                                        MovePosForBodyExplosion[0].t) * MovePosForBodyExplosion[0].Vector2s[j];
                             }
-                            MovePosForBodyExplosion[0].t += (float)(BodyFallTime[0] * MovePosForBodyExplosion[0].AddSpeed);
+                            MovePosForBodyExplosion[0].t += BodyFallTime[0] * MovePosForBodyExplosion[0].AddSpeed;
                             if (MovePosForBodyExplosion[0].t > 1)
                             {
                                 us_BossBody[7].Visible = false;
@@ -1505,7 +1505,7 @@ namespace AngryChef.Sprites
                                        MovePosForBodyExplosion[1].t) * MovePosForBodyExplosion[1].Vector2s[j];
                             }
 
-                            MovePosForBodyExplosion[1].t += (float)(BodyFallTime[1] * MovePosForBodyExplosion[1].AddSpeed);
+                            MovePosForBodyExplosion[1].t += BodyFallTime[1] * MovePosForBodyExplosion[1].AddSpeed;
                             if (MovePosForBodyExplosion[1].t > 1)
                             {
                                 us_BossBody[8].Visible = false;
@@ -1564,7 +1564,7 @@ namespace AngryChef.Sprites
                                        MovePosForBodyExplosion[2].t) * MovePosForBodyExplosion[2].Vector2s[j];
                             }
 
-                            MovePosForBodyExplosion[2].t += (float)(BodyFallTime[2] * MovePosForBodyExplosion[2].AddSpeed);
+                            MovePosForBodyExplosion[2].t += BodyFallTime[2] * MovePosForBodyExplosion[2].AddSpeed;
                             if (MovePosForBodyExplosion[2].t > 1)
                             {
                                 us_BossBody[9].Visible = false;
@@ -1605,7 +1605,7 @@ namespace AngryChef.Sprites
                                        MovePosForBodyExplosion[3].t) * MovePosForBodyExplosion[3].Vector2s[j];
                             }
 
-                            MovePosForBodyExplosion[3].t += (float)(BodyFallTime[3] * MovePosForBodyExplosion[3].AddSpeed);
+                            MovePosForBodyExplosion[3].t += BodyFallTime[3] * MovePosForBodyExplosion[3].AddSpeed;
                             if (MovePosForBodyExplosion[3].t > 1)
                             {
                                 us_BossBody[10].Visible = false;
@@ -1734,7 +1734,7 @@ namespace AngryChef.Sprites
                                        MovePosForBodyShake.t) * MovePosForBodyShake.Vector2s[j];
                             }
 
-                            MovePosForBodyShake.t += (float)(BodyShakeTime * MovePosForBodyShake.AddSpeed);
+                            MovePosForBodyShake.t += BodyShakeTime * MovePosForBodyShake.AddSpeed;
                             // After the shake curve ends, the body's rotation is stepped 0.01 per
                             // frame toward zero. Once it is within ±0.01 the boss changes to its
                             // flee pose. The break leaves the switch so the body is not put back
@@ -2040,7 +2040,7 @@ namespace AngryChef.Sprites
                                        BulletBezierMove[i].t) * BulletBezierMove[i].Vector2s[j];
                             }
 
-                            BulletBezierMove[i].t += (float)(BulletFallTime[i] * BulletBezierMove[i].AddSpeed);
+                            BulletBezierMove[i].t += BulletFallTime[i] * BulletBezierMove[i].AddSpeed;
                             if (BulletBezierMove[i].t >= 1)
                             {
                                 // All three bullets share one firing side. Only when the last
