@@ -119,7 +119,7 @@ namespace AngryChef.Sprites
                     }
                     // The burst starts at the plunger's position, so this must run before
                     // us_Weapon is set to null in ChangeWeaponState.
-                    WeaponDeathParticle[(int)i].AddParticles(us_Weapon.Position);
+                    WeaponDeathParticle[i].AddParticles(us_Weapon.Position);
                 }
             }
 
@@ -139,7 +139,7 @@ namespace AngryChef.Sprites
                         DeathParticle.Add(new ParticleSystem(PlayScreen.Get<Texture2D>("Play", texture), 1, (Context as AngryChefGame).el.DefaultEffectList[5]));
                     }
 
-                    DeathParticle[(int)i].AddParticles(Position);
+                    DeathParticle[i].AddParticles(Position);
                 }
             }
         }
