@@ -463,14 +463,14 @@ namespace AngryChef.Sprites
                         AngryChefGame.MusicHelper.ResumeMusic(Common.Resources.S_NON_BOSS_BGM);
                     }
 
-                    var vector2 = AngryChefGame.PlayerVariable.SpriteDirection;
+                    var direction = AngryChefGame.PlayerVariable.SpriteDirection;
                     var sprite_speed = AngryChefGame.PlayerVariable.Speed;
 
 
                     // Vertical step for this frame, scaled by elapsed seconds so the speed does
                     // not depend on frame rate. The sign comes from SpriteDirection.Y, which the
                     // weapon code below also reads to tell up from down.
-                    PositionDeltaY = speed * vector2.Y * sprite_speed * (float)elapsedTime.TotalSeconds;
+                    PositionDeltaY = speed * direction.Y * sprite_speed * (float)elapsedTime.TotalSeconds;
 
                     #region Obstruction
 
@@ -716,7 +716,7 @@ namespace AngryChef.Sprites
                                 // with WeaponDeltaY = 0.1 the extra offset is 3 px by frame 30.
                                 UpdateCount += 1;
 
-                                if (vector2.Y > 0)
+                                if (direction.Y > 0)
                                 {
                                     //Weapon going up.
                                     us_Weapon.Position += new Vector2(WeaponOffsetX, PositionDeltaY * 1.2f + WeaponDeltaY * UpdateCount);
