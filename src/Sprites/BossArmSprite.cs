@@ -125,8 +125,7 @@ namespace AngryChef.Sprites
         {
             // Next(20) returns 0 to 19, which has ten even and ten odd values, so each side is
             // equally likely.
-            int Rdm = RandomManager.Current.Next(20);
-            if (Rdm % 2 == 0)
+            if (RandomManager.Current.Next(20) % 2 == 0)
             {
                 return true;
             }
