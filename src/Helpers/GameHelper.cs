@@ -24,7 +24,7 @@ namespace AngryChef.Helpers {
         /// </summary>
         /// <returns>减速是否结束</returns>
         public static Boolean PlaySpeedDown() {
-            Vector2 vector2 = AngryChefGame.PlayerVariable.SpriteDirection;
+            Vector2 direction = AngryChefGame.PlayerVariable.SpriteDirection;
             Single speed = AngryChefGame.PlayerVariable.Speed;
             // Removes a fifth of the speed each call: 600 becomes 480, then 384. Below 5 it snaps
             // to 0, because repeated fifths would never reach zero.
@@ -32,19 +32,19 @@ namespace AngryChef.Helpers {
             if(speed <= 5) {
                 speed = 0;
             }
-            vector2 -= Config.FirstPlayingDeltaDirection;
+            direction -= Config.FirstPlayingDeltaDirection;
             // Clamps to the minimum direction once one more step would pass it, so the equality
             // check below can be met exactly.
-            if(vector2.Y < Config.FirstPlayingMinDirection.Y + Config.FirstPlayingDeltaDirection.Y) {
-                vector2 = Config.FirstPlayingMinDirection;
+            if(direction.Y < Config.FirstPlayingMinDirection.Y + Config.FirstPlayingDeltaDirection.Y) {
+                direction = Config.FirstPlayingMinDirection;
             }
-            AngryChefGame.PlayerVariable.SpriteDirection = vector2;
+            AngryChefGame.PlayerVariable.SpriteDirection = direction;
             // SpeedPercent is kept as a fraction of the cap of 600.
             AngryChefGame.PlayerVariable.SpeedPercent = speed / 600;
             AngryChefGame.PlayerVariable.Speed = speed;
             // Slowing down is done only when the speed is 0 and the direction has reached its
             // minimum.
-            if(speed == 0 && vector2 == Config.FirstPlayingMinDirection) {
+            if(speed == 0 && direction == Config.FirstPlayingMinDirection) {
                 return true;
             }
             return false;
@@ -54,7 +54,7 @@ namespace AngryChef.Helpers {
         /// </summary>
         /// <returns>加速是否结束</returns>
         public static Boolean PlaySpeedUp() {
-            Vector2 vector2 = AngryChefGame.PlayerVariable.SpriteDirection;
+            Vector2 direction = AngryChefGame.PlayerVariable.SpriteDirection;
             Single speed = AngryChefGame.PlayerVariable.Speed;
             // A zero speed is seeded with 5, since multiplying zero would never move it.
             if(speed == 0) {
@@ -67,17 +67,17 @@ namespace AngryChef.Helpers {
             if(speed >= 600 - 5) {
                 speed = 600;
             }
-            if(vector2.Y >= Config.FirstPlayingDirection.Y - Config.FirstPlayingDeltaDirection.Y) {
-                vector2 = Config.FirstPlayingDirection;
+            if(direction.Y >= Config.FirstPlayingDirection.Y - Config.FirstPlayingDeltaDirection.Y) {
+                direction = Config.FirstPlayingDirection;
             } else {
-                vector2 = vector2 + Config.FirstPlayingDeltaDirection;
+                direction = direction + Config.FirstPlayingDeltaDirection;
             }
-            AngryChefGame.PlayerVariable.SpriteDirection = vector2;
+            AngryChefGame.PlayerVariable.SpriteDirection = direction;
             AngryChefGame.PlayerVariable.SpeedPercent = speed / 600;
             AngryChefGame.PlayerVariable.Speed = speed;
             // Speeding up is done only when the speed is exactly 600 and the direction is fully
             // restored.
-            if(speed == 600 && vector2 == Config.FirstPlayingDirection) {
+            if(speed == 600 && direction == Config.FirstPlayingDirection) {
                 return true;
             }
             return false;
@@ -85,7 +85,7 @@ namespace AngryChef.Helpers {
 
         public static Boolean PlaySpeedUp(Int32 delta) {
             Single speed = AngryChefGame.PlayerVariable.Speed;
-            Vector2 vector2 = AngryChefGame.PlayerVariable.SpriteDirection;
+            Vector2 direction = AngryChefGame.PlayerVariable.SpriteDirection;
             speed = speed + delta;
 
             // Adds a fixed delta each call; a result within delta of 600 is set to exactly 600, so
@@ -93,15 +93,15 @@ namespace AngryChef.Helpers {
             if(speed >= 600 - delta) {
                 speed = 600;
             }
-            if(vector2.Y >= Config.FirstPlayingDirection.Y - Config.FirstPlayingDeltaDirection.Y) {
-                vector2 = Config.FirstPlayingDirection;
+            if(direction.Y >= Config.FirstPlayingDirection.Y - Config.FirstPlayingDeltaDirection.Y) {
+                direction = Config.FirstPlayingDirection;
             } else {
-                vector2 = vector2 + Config.FirstPlayingDeltaDirection;
+                direction = direction + Config.FirstPlayingDeltaDirection;
             }
-            AngryChefGame.PlayerVariable.SpriteDirection = vector2;
+            AngryChefGame.PlayerVariable.SpriteDirection = direction;
             AngryChefGame.PlayerVariable.SpeedPercent = speed / 600;
             AngryChefGame.PlayerVariable.Speed = speed;
-            if(speed == 600 && vector2 == Config.FirstPlayingDirection) {
+            if(speed == 600 && direction == Config.FirstPlayingDirection) {
                 return true;
             }
             return false;
