@@ -76,14 +76,14 @@ namespace AngryChef.Effects
 
             float dt = (float)elapsedTime.TotalSeconds;
             
-            // Despite its name, this becomes true when any particle is still active.
-            bool allInActive = false;
+            // This becomes true when any particle is still active.
+            bool anyActive = false;
             for (int i = 0; i < Particles.Length; i++)
             {
                 if (Particles[i].Active)
                 {
-                    if (!allInActive)
-                        allInActive = true;
+                    if (!anyActive)
+                        anyActive = true;
 
                     Particles[i].Update(dt);
                     // A particle is returned to the free queue exactly once, on the frame it
@@ -92,7 +92,7 @@ namespace AngryChef.Effects
                         FreeParticles.Enqueue(Particles[i]);
                 }
             }
-            if (!allInActive)
+            if (!anyActive)
                 IsActive = false;
             return IsActive;
 
@@ -104,20 +104,20 @@ namespace AngryChef.Effects
 
             float dt = (float)elapsedTime.TotalSeconds;
 
-            bool allInActive = false;
+            bool anyActive = false;
             for (int i = 0; i < Particles.Length; i++)
             {
                 if (Particles[i].Active)
                 {
-                    if (!allInActive)
-                        allInActive = true;
+                    if (!anyActive)
+                        anyActive = true;
 
                     Particles[i].Update(dt,velocity);
                     if (!Particles[i].Active)
                         FreeParticles.Enqueue(Particles[i]);
                 }
             }
-            if (!allInActive)
+            if (!anyActive)
                 IsActive = false;
             return IsActive;
 

@@ -123,16 +123,16 @@ namespace AngryChef.Helpers {
             // A null or empty list returns false, not true, even though it holds no non-null
             // element.
             if(IsNotEmpty(iList)) {
-                Boolean isAllNull = false;
+                Boolean hasNotNull = false;
                 foreach(var item in iList) {
                     if(IsNotNull(item)) {
                         // In this loop the flag records that a non-null element was found, so the
                         // method returns true only when no element is non-null.
-                        isAllNull = true;
+                        hasNotNull = true;
                         break;
                     }
                 }
-                if(!isAllNull) {
+                if(!hasNotNull) {
                     return true;
                 }
             }
