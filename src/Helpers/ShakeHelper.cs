@@ -18,7 +18,7 @@ namespace AngryChef.Helpers
         /// The vibrator service is fetched once when the class is first used, so Game.Activity must
         /// already be set by then.
         /// </summary>
-        private static Vibrator vc = (Vibrator)((Context)Game.Activity).GetSystemService(Context.VibratorService);//先取得震動服務
+        private static Vibrator vibrator = (Vibrator)((Context)Game.Activity).GetSystemService(Context.VibratorService);//先取得震動服務
        
       
         /// <summary>
@@ -42,7 +42,7 @@ namespace AngryChef.Helpers
             {
                 // Vibrates only when the saved setting allows it; the setting is reread from
                 // storage on every call, so a change takes effect without a restart.
-                vc.Vibrate(miltime);//然後震動的時間開始秒數自行設定
+                vibrator.Vibrate(miltime);//然後震動的時間開始秒數自行設定
             }
         }
     }
