@@ -53,7 +53,7 @@ namespace AngryChef.Helpers
                         firstCalc = false;
                     }
                     // The falling step grows linearly with updateCount, so the object speeds up.
-                    float toMoveY = (float)(updateCount * DownDelta);
+                    float toMoveY = updateCount * DownDelta;
                     Vector2 toMovePosition = position + new Vector2(XDelta, toMoveY);//卡位的位置
 
                     if (toMovePosition.Y > Vector2s[Index].Y)
@@ -84,7 +84,7 @@ namespace AngryChef.Helpers
                     }
                     // The rising step shrinks as updateCount nears totalUpdate, so the object
                     // slows toward the peak.
-                    float toMoveY = (float)((totalUpdate - updateCount) * UpDelta);
+                    float toMoveY = (totalUpdate - updateCount) * UpDelta;
                     Vector2 toMovePosition = position + new Vector2(XDelta, -toMoveY);
                     // Also ends the segment once the step would turn negative.
                     if (toMovePosition.Y < Vector2s[Index].Y || toMoveY < 0)

@@ -62,7 +62,7 @@ namespace AngryChef.Helpers {
             // org is an anchor fraction: (0.5, 0.5) centres the whole number on totalOffset.
             Vector2 offset = new Vector2(Width * org.X, height * org.Y);
             for(int i = 0; i < drawRect.Count; i++) {
-                spriteBatch.Draw(Image, totalOffset + new Vector2((Offset + width) * i, 0) - offset, new Rectangle?(drawRect[i]), Color.White);
+                spriteBatch.Draw(Image, totalOffset + new Vector2((Offset + width) * i, 0) - offset, drawRect[i], Color.White);
             }
         }
     }

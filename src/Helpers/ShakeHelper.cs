@@ -18,7 +18,7 @@ namespace AngryChef.Helpers
         /// The vibrator service is fetched once when the class is first used, so Game.Activity must
         /// already be set by then.
         /// </summary>
-        private static Vibrator vibrator = (Vibrator)((Context)Game.Activity).GetSystemService(Context.VibratorService);//先取得震動服務
+        private static Vibrator vibrator = (Vibrator)Game.Activity.GetSystemService(Context.VibratorService);//先取得震動服務
        
       
         /// <summary>
