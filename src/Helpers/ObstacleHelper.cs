@@ -64,10 +64,9 @@ namespace AngryChef.Helpers {
             }
         }
         private Boolean RandomGroupLeft() {
-            Boolean isLeft = GetLastLeftSide();
             // Group placement strictly alternates sides, and the first entry is placed on the
             // left.
-            return !isLeft;
+            return !GetLastLeftSide();
         }
 
 
@@ -210,8 +209,7 @@ namespace AngryChef.Helpers {
         /// Always Stone.
         /// </summary>
         private ObstructionCategory RandomNewGroupObstruction() {
-            ObstructionCategory nextObstruction = ObstructionCategory.Stone;
-            return nextObstruction;
+            return ObstructionCategory.Stone;
         }
         private ObstructionCategory RandomObstruction() {
             ObstructionCategory nextObstruction;
@@ -236,10 +234,9 @@ namespace AngryChef.Helpers {
             if(ObstacleList.Count == 0) {
                 nextObstruction = RandomNewGroupObstruction();
             } else {
-                ObstructionCategory lastObstruction = GetLastObstruction();
                 // After the first entry, every group entry repeats it, so the whole group is one
                 // kind.
-                nextObstruction = lastObstruction;
+                nextObstruction = GetLastObstruction();
             }
             return nextObstruction;
         }
