@@ -167,7 +167,7 @@ namespace AngryChef.Screens
                 Position = new Vector2(198, 202),
                 Color = new Color(58, 33, 19),
                 Alignment = AlignmentType.Left,
-                Width = (int)480,
+                Width = 480,
             });
             ly_bg.AddChild(new Label()
             {
@@ -176,7 +176,7 @@ namespace AngryChef.Screens
                 Position = new Vector2(198, 280),
                 Color = new Color(58, 33, 19),
                 Alignment = AlignmentType.Left,
-                Width = (int)480,
+                Width = 480,
             });
             ipbx_Score = new InputBox()
             {
