@@ -128,7 +128,7 @@ namespace AngryChef.Screens
 
             #region Finish BG
 
-            ly_bg.AddChild(new Background { Image = finishTexture["mask"], Scale = 1.2f });
+            ly_bg.AddChild(new Background { Image = finishTexture["mask"], Scale = AngryChefGame.MaskScale });
             
             ly_bg.AddChild(new Label()
             {

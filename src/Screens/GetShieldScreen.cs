@@ -53,7 +53,7 @@ namespace AngryChef.Screens
             getShieldTexture = resources.LoadResources(Context);
             this.BackKeyPressed += new EventHandler<CancelEventArgs>(GetShieldScreen_BackKeyPressed);
 
-            AddChild(new Background { Image = getShieldTexture["mask"], Scale = 1.2f });
+            AddChild(new Background { Image = getShieldTexture["mask"], Scale = AngryChefGame.MaskScale });
             // The layer is moved by (dx, dy) and every child is offset by (-dx, -dy), so the
             // children keep their original screen positions. For example, the title ends up at
             // 17+(-17)+17 = 17 and 235+(-235)+235 = 235.

@@ -83,7 +83,7 @@ namespace AngryChef.Screens
             {
                 Background = pauseTexture["mask"],
                 Position = Vector2.Zero,
-                Scale = 1.2f
+                Scale = AngryChefGame.MaskScale
             });
 
             lyr_Background.AddChild(new Label

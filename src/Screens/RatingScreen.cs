@@ -73,7 +73,7 @@ namespace AngryChef.Screens
 
             Background mask = new Background();
             mask.Image = ratingTexture["mask"];
-            mask.Scale = 1.2f;
+            mask.Scale = AngryChefGame.MaskScale;
             this.AddChild(mask);
 
             // Starts above the screen at y = -580. The first Update rewrites the position from the

@@ -85,7 +85,7 @@ namespace AngryChef.Screens
 
             Background mask = new Background();
             mask.Image = savemeTexture["mask"];
-            mask.Scale = 1.2f;
+            mask.Scale = AngryChefGame.MaskScale;
             this.AddChild(mask);
 
             lyr_saveme = new Layer

@@ -65,7 +65,7 @@ namespace AngryChef.Screens
             Background bg_mask = new Background()
             {
                 Image = settingTexture["mask"],
-                Scale = 1.2f,
+                Scale = AngryChefGame.MaskScale,
             };
 
             this.AddChild(bg_mask);
