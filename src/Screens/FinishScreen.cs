@@ -83,7 +83,7 @@ namespace AngryChef.Screens
 
             #region New Record
 
-            string ss;
+            string HighestScoreText;
             // The best score is read before this round is saved below. Otherwise the comparison
             // would be made against the round's own entry.
             GameData gd = Leaderboard.Current.GetHighest(AngryChefGame.Instance.CurrentGameMode);
@@ -93,13 +93,13 @@ namespace AngryChef.Screens
             // score does.
             if (HighestScore >= ScoreValue)
             {
-                ss = HighestScore.ToString();
+                HighestScoreText = HighestScore.ToString();
                 IsNewHighestScore = false;
             }
             else
             {
                 HighestScore = ScoreValue;
-                ss = ScoreValue.ToString();
+                HighestScoreText = ScoreValue.ToString();
                 IsNewHighestScore = true;
             }
             IsShowLabel = IsNewHighestScore;
@@ -171,7 +171,7 @@ namespace AngryChef.Screens
             });
             ly_bg.AddChild(new Label()
             {
-                Text = ss,
+                Text = HighestScoreText,
                 Font = Get<SpriteFont>("Shared", "Rockwell30"),
                 Position = new Vector2(198, 280),
                 Color = new Color(58, 33, 19),
