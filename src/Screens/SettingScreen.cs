@@ -57,7 +57,7 @@ namespace AngryChef.Screens
         protected override void LoadContent()
         {
             settingTexture = resources.LoadResources(Context);
-            BackKeyPressed += QuitScreen_BackKeyPressed;
+            BackKeyPressed += SettingScreen_BackKeyPressed;
 
             IsExpansion = true;
             IsComplate = false;
@@ -148,7 +148,7 @@ namespace AngryChef.Screens
             this.InitializePositions();
         }
 
-        void QuitScreen_BackKeyPressed(object sender, CancelEventArgs e)
+        void SettingScreen_BackKeyPressed(object sender, CancelEventArgs e)
         {
             IsExpansion = false;
             IsComplate = false;
