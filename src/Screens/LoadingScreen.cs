@@ -98,9 +98,9 @@ namespace AngryChef.Screens {
 		{
 			// Scrolls 50 pixels per second; at 60 frames per second that is about 0.83 pixels per
 			// frame.
-			float count =dt*50;
-			lb_left_bar.Position +=new Vector2(count,0);
-			lb_right_bar.Position  +=new Vector2(count,0);
+			float distance =dt*50;
+			lb_left_bar.Position +=new Vector2(distance,0);
+			lb_right_bar.Position  +=new Vector2(distance,0);
 
 			// A bar that passes X 454 is placed 454 behind the other one, so the two always stay
 			// next to each other.
