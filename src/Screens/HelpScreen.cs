@@ -243,7 +243,6 @@ namespace AngryChef.Screens {
 
 		public override void Update (TimeSpan elapsedTime, TimeSpan totalTime)
 		{
-			bool t = IsActive;
 
 			// Each tick shifts every page by a fifth of its width, so the slide takes five ticks.
 			// The stop test asks for X to be exactly 0, so the layer width must divide by 5 with

@@ -115,7 +115,6 @@ namespace AngryChef.Screens {
 		public override void Update (TimeSpan elapsedTime, TimeSpan totalTime)
 		{
 			
-			bool t = IsActive;
 			if (Opacity < 0.99f) {
 				lb_left_bar.Visible = false;
 				lb_right_bar.Visible = false;
