@@ -155,10 +155,9 @@ namespace AngryChef.Screens {
 
 			loadingTime += elapsedTime.TotalMilliseconds;
 			if (loadingTime > 2000) {
-				string focusScreenName =AngryChefGame.GameVariable.FocusScreen ;
 				// Sets a flag for the play screen to read, based on the screen that had focus
 				// before the load.
-				switch (focusScreenName ) {
+				switch (AngryChefGame.GameVariable.FocusScreen) {
 				case "PlayScreen":
 				case "PauseScreen":
 				case "GetShieldScreen":
