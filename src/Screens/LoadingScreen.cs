@@ -98,9 +98,9 @@ namespace AngryChef.Screens {
 		{
 			// Scrolls 50 pixels per second; at 60 frames per second that is about 0.83 pixels per
 			// frame.
-			float count =dt*50;
-			lb_left_bar.Position +=new Vector2(count,0);
-			lb_right_bar.Position  +=new Vector2(count,0);
+			float distance =dt*50;
+			lb_left_bar.Position +=new Vector2(distance,0);
+			lb_right_bar.Position  +=new Vector2(distance,0);
 
 			// A bar that passes X 454 is placed 454 behind the other one, so the two always stay
 			// next to each other.
@@ -115,7 +115,6 @@ namespace AngryChef.Screens {
 		public override void Update (TimeSpan elapsedTime, TimeSpan totalTime)
 		{
 			
-			bool t = IsActive;
 			if (Opacity < 0.99f) {
 				lb_left_bar.Visible = false;
 				lb_right_bar.Visible = false;
@@ -156,10 +155,9 @@ namespace AngryChef.Screens {
 
 			loadingTime += elapsedTime.TotalMilliseconds;
 			if (loadingTime > 2000) {
-				string focusScreenName =AngryChefGame.GameVariable.FocusScreen ;
 				// Sets a flag for the play screen to read, based on the screen that had focus
 				// before the load.
-				switch (focusScreenName ) {
+				switch (AngryChefGame.GameVariable.FocusScreen) {
 				case "PlayScreen":
 				case "PauseScreen":
 				case "GetShieldScreen":
