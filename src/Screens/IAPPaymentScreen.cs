@@ -41,7 +41,7 @@ namespace AngryChef.Screens
             contentManager = new ContentManager((Context as AngryChefGame).Services, "Content");
             this.BackKeyPressed += new EventHandler<CancelEventArgs>(IAPPaymentScreen_BackKeyPressed);
 
-            AddChild(new Background { Image = contentManager.Load<Texture2D>(Resources.T_COMMON_MASK), Scale = 1.2f });
+            AddChild(new Background { Image = contentManager.Load<Texture2D>(Resources.T_COMMON_MASK), Scale = AngryChefGame.MaskScale });
 
             AddChild(new Label()
             {
