@@ -98,7 +98,7 @@ namespace AngryChef.Sprites
 
             // The texture key is the lower-cased category plus "_death", so each category needs a
             // matching texture, for example "stump_death".
-            string texture = category.ToString().ToLower() + "_death";
+            string texture = category.ToLower() + "_death";
 
             //Call this method if plunger is dissappeared.
             if (category == "plunger")
@@ -111,11 +111,11 @@ namespace AngryChef.Sprites
                 {
                     if (AngryChefGame.PlayerVariable.KillSameObstacleCount == 3)
                     {
-                        WeaponDeathParticle.Add(new ParticleSystem(PlayScreen.Get<Texture2D>("Play", texture), 1, (Context as AngryChefGame).el.DefaultEffectList[6]));
+                        WeaponDeathParticle.Add(new ParticleSystem(PlayScreen.Get<Texture2D>("Play", texture), 1, (Context as AngryChefGame).EffectList.DefaultEffectList[6]));
                     }
                     else
                     {
-                        WeaponDeathParticle.Add(new ParticleSystem(PlayScreen.Get<Texture2D>("Play", texture), 1, (Context as AngryChefGame).el.DefaultEffectList[5]));
+                        WeaponDeathParticle.Add(new ParticleSystem(PlayScreen.Get<Texture2D>("Play", texture), 1, (Context as AngryChefGame).EffectList.DefaultEffectList[5]));
                     }
                     // The burst starts at the plunger's position, so this must run before
                     // us_Weapon is set to null in ChangeWeaponState.
@@ -132,11 +132,11 @@ namespace AngryChef.Sprites
                 {
                     if (AngryChefGame.PlayerVariable.KillSameObstacleCount == 3)
                     {
-                        DeathParticle.Add(new ParticleSystem(PlayScreen.Get<Texture2D>("Play", texture), 1, (Context as AngryChefGame).el.DefaultEffectList[6]));
+                        DeathParticle.Add(new ParticleSystem(PlayScreen.Get<Texture2D>("Play", texture), 1, (Context as AngryChefGame).EffectList.DefaultEffectList[6]));
                     }
                     else
                     {
-                        DeathParticle.Add(new ParticleSystem(PlayScreen.Get<Texture2D>("Play", texture), 1, (Context as AngryChefGame).el.DefaultEffectList[5]));
+                        DeathParticle.Add(new ParticleSystem(PlayScreen.Get<Texture2D>("Play", texture), 1, (Context as AngryChefGame).EffectList.DefaultEffectList[5]));
                     }
 
                     DeathParticle[i].AddParticles(Position);
