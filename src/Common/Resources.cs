@@ -878,9 +878,9 @@ namespace AngryChef.Common
         public static readonly string T_MENU_CHAIN = string.Format("Textures\\Menu\\chain");
 		
 		/// <summary>
-        /// menu.Knife.
+        /// menu.Fork.
 		/// </summary>
-        public static readonly string T_MENU_KNIFE = string.Format("Textures\\Menu\\fork");
+        public static readonly string T_MENU_FORK = string.Format("Textures\\Menu\\fork");
 		
 		/// <summary>
         /// Menu.fork.fix..

@@ -286,9 +286,7 @@ namespace AngryChef.Helpers
             resources.Add("smoke", contentManager.Load<Texture2D>(Resources.T_MENU_SMOKE));
 
             resources.Add("chain", contentManager.Load<Texture2D>(Resources.T_MENU_CHAIN));
-            // The key "fork" maps to the knife asset. Draw code looks the texture up by this key,
-            // so renaming either side breaks the other.
-            resources.Add("fork", contentManager.Load<Texture2D>(Resources.T_MENU_KNIFE));
+            resources.Add("fork", contentManager.Load<Texture2D>(Resources.T_MENU_FORK));
             resources.Add("fork_fix", contentManager.Load<Texture2D>(Resources.T_MENU_FORK_FIX));
             resources.Add("basket", contentManager.Load<Texture2D>(Resources.T_MENU_BASKET));
             resources.Add("board_0", contentManager.Load<Texture2D>(Resources.T_MENU_BOARD_0));
