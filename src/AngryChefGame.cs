@@ -26,7 +26,7 @@ namespace AngryChef
     public class AngryChefGame : AEGame
     {
         public const float MaskScale = 1.2f;
-        public EffectList el;
+        public EffectList EffectList;
         public bool isCoverShowing;
         public bool DoNeedRefreshRecommend;
 
@@ -130,7 +130,7 @@ namespace AngryChef
         }
 
         /// <summary>
-        /// The effect list is read from an XML content file; el stays null if the root element is
+        /// The effect list is read from an XML content file; EffectList stays null if the root element is
         /// not an EffectList.
         /// </summary>
         protected override void LoadContent()
@@ -141,7 +141,7 @@ namespace AngryChef
             using (var stream = TitleContainer.OpenStream("Content/EffectData.xml"))
             {
                 var serializer = new XmlSerializer(typeof(EffectList));
-                el = serializer.Deserialize(stream) as EffectList;
+                EffectList = serializer.Deserialize(stream) as EffectList;
             }
 
             // When another app owns media playback, both music and sound effects are switched off,

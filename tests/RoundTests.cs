@@ -291,7 +291,7 @@ namespace AngryChef.Tests
             sprite.TryRepeatCurrentFrame(new Point(1, 0), 1);
             Assert.Equal(new Point(1, 0), sprite.CurrentFrame);
             // A burst added after the last one died out is shown.
-            var particles = new ParticleSystem(texture, 1, run.Game.el.DefaultEffectList[7]);
+            var particles = new ParticleSystem(texture, 1, run.Game.EffectList.DefaultEffectList[7]);
             Assert.False(particles.Update(System.TimeSpan.FromSeconds(0.1)));
             particles.AddParticles(Vector2.Zero);
             Assert.True(particles.Update(System.TimeSpan.FromSeconds(0.01)));

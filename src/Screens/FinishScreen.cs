@@ -451,7 +451,7 @@ namespace AngryChef.Screens
                     AudioHelper.PlayNewRecord();
                     for (int i = 0; i < 5; i++)
                     {
-                        ParticleSystem ps = new ParticleSystem(finishTexture["effect_star"], 1, (Context as AngryChefGame).el.DefaultEffectList[2]);
+                        ParticleSystem ps = new ParticleSystem(finishTexture["effect_star"], 1, (Context as AngryChefGame).EffectList.DefaultEffectList[2]);
                         ps.AddParticles(new Vector2(390, 250));
                         lb_newrecord.ParticleSystemList.Add(ps);
                     }

@@ -2089,7 +2089,7 @@ namespace AngryChef.Sprites
                             {
                                 if (BulletParticle[i] == null)
                                 {
-                                    BulletParticle[i] = new ParticleSystem(PlayScreen.Get<Texture2D>("Boss", "BOSS_BULLET_EFFECT"), 1, (Context as AngryChefGame).el.DefaultEffectList[4]);
+                                    BulletParticle[i] = new ParticleSystem(PlayScreen.Get<Texture2D>("Boss", "BOSS_BULLET_EFFECT"), 1, (Context as AngryChefGame).EffectList.DefaultEffectList[4]);
                                     BulletParticle[i].AddParticles(BulletCollisionPos[i]);
                                 }
 

@@ -645,12 +645,12 @@ namespace AngryChef.Sprites
             // layout.
             for (int i = 0; i < KillObstructionCount.Length; i++)
             {
-                ColorParticle.Add(new ParticleSystem(PlayScreen.Get<Texture2D>("Play", "color_effect_" + i.ToString()), 1, (Context as AngryChefGame).el.DefaultEffectList[0]));
+                ColorParticle.Add(new ParticleSystem(PlayScreen.Get<Texture2D>("Play", "color_effect_" + i.ToString()), 1, (Context as AngryChefGame).EffectList.DefaultEffectList[0]));
             }
 
             for (int i = 0; i < KillObstructionCount.Length; i++)
             {
-                ColorParticle.Add(new ParticleSystem(PlayScreen.Get<Texture2D>("Play", "color_effect_" + i.ToString()), 1, (Context as AngryChefGame).el.DefaultEffectList[1]));
+                ColorParticle.Add(new ParticleSystem(PlayScreen.Get<Texture2D>("Play", "color_effect_" + i.ToString()), 1, (Context as AngryChefGame).EffectList.DefaultEffectList[1]));
             }
         }
 
@@ -1092,7 +1092,7 @@ namespace AngryChef.Sprites
 
                 for (int i = 0; i < 5; i++)
                 {
-                    ShieldParticle.Add(new ParticleSystem(PlayScreen.Get<Texture2D>("Play", shield_break), 1, (Context as AngryChefGame).el.DefaultEffectList[7]));
+                    ShieldParticle.Add(new ParticleSystem(PlayScreen.Get<Texture2D>("Play", shield_break), 1, (Context as AngryChefGame).EffectList.DefaultEffectList[7]));
                 }
             }
 
@@ -1102,7 +1102,7 @@ namespace AngryChef.Sprites
 
                 for (int i = 0; i < 5; i++)
                 {
-                    ReviveShieldParticle.Add(new ParticleSystem(PlayScreen.Get<Texture2D>("Play", revive_shield_break), 1, (Context as AngryChefGame).el.DefaultEffectList[7]));
+                    ReviveShieldParticle.Add(new ParticleSystem(PlayScreen.Get<Texture2D>("Play", revive_shield_break), 1, (Context as AngryChefGame).EffectList.DefaultEffectList[7]));
                 }
             }
         }
