@@ -258,7 +258,7 @@ namespace AngryChef.Screens
 
             // The white overlay covers the full device display, not the back buffer, so it hides
             // the whole screen during the restart fade.
-            Display display = ((Android.App.Activity)Microsoft.Xna.Framework.Game.Activity).WindowManager.DefaultDisplay;
+            Display display = Microsoft.Xna.Framework.Game.Activity.WindowManager.DefaultDisplay;
 
             #region white background
             this.lb_whitebackground = new Background()

@@ -103,7 +103,6 @@ namespace AngryChef.Screens
 			// The chef layer does not place its children, so sprites added here keep their own
 			// absolute positions.
 			ChefLayer.isNotHandlePositionForChild = true;
-			var display = Game.Activity.WindowManager.DefaultDisplay;
 			ChefLayer.ZIndex = 3;
 			ChefLayer.Name = "ChefLayer";
 
